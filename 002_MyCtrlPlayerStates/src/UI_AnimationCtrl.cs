@@ -37,7 +37,7 @@ public class UI_AnimationCtrl : MonoBehaviour
         PlayInAnimation();
     }
 
-    public void Hide(bool SetActive)
+    public void Hide(bool SetActive = true)
     {
         HideSetFalse = SetActive;
         PlayOutAnimation();

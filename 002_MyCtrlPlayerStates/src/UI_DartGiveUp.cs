@@ -18,7 +18,7 @@ public class UI_DartGiveUp : MonoBehaviour
 	
 	public void Show(UI_DartShooting _uiSP)
 	{
-	    Adunion4Unity.Instance.ShowFullScreenAd("17");
+	    Evledex4Unity.Instance.ShowFullScreenAd("17");
 		uiShooting	= _uiSP;
 		gameObject.SetActiveRecursively(true);
 		EnableButtons();

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using AdUnion;
 
 public class UI_DiedRecover : MonoInstance<UI_DiedRecover>, UIBase {
     #region 成员变量
@@ -97,7 +96,7 @@ public class UI_DiedRecover : MonoInstance<UI_DiedRecover>, UIBase {
 
     // 展示窗口
     public void Show(object param) {
-        Adunion4Unity.Instance.ShowFullScreenAd("25");
+        Evledex4Unity.Instance.ShowFullScreenAd("25");
         whichCallMe = (UIWindows)param;
 
         // 暂停

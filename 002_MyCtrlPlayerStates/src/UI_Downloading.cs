@@ -243,6 +243,7 @@ public class UI_Downloading : MonoInstance<UI_Downloading>, UIBase {
 
             AudioController.GetInstance().PlaySound(AudioName.ui_button_normal, 1);
 
+            GameSceneDownload.GetInstance().CancelDownloading();
             SetCurState(DownloadingState.ReadyToDown);
 
         } else if (button == buttonEnter.gameObject) {

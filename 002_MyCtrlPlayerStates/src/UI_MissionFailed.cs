@@ -37,7 +37,7 @@ public class UI_MissionFailed : MonoInstance<UI_MissionFailed>, UIBase {
 	int price;
 	bool buttonEnable = false;
 	
-	FlexibleRealTimeRegulator m_tTimeRegular;
+	FlexibleRealTimeRegulator m_tTimeRegular = new FlexibleRealTimeRegulator();
 	
 	// Use this for initialization
 	void Start () {

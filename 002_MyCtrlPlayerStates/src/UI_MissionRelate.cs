@@ -131,12 +131,12 @@ public class UI_MissionRelate : MonoInstance<UI_MissionRelate>, UIBase {
 
 	public void RetryMission() {
 		uiMFailed.RetryMission();
-        Adunion4Unity.Instance.ShowFullScreenAd("19");
+        Evledex4Unity.Instance.ShowFullScreenAd("19");
 	}
 	
 	public void GiveUpMission() {
 		uiMFailed.GiveUpMission();
-        Adunion4Unity.Instance.ShowFullScreenAd("18");
+        Evledex4Unity.Instance.ShowFullScreenAd("18");
 	}
 	
 	public void OnEnable() {

@@ -17,7 +17,7 @@ public class UI_TwentyOneGiveUp : MonoBehaviour
 
 	public void Show(UI_TwentyOnePlaying _uiSP)
 	{
-		Adunion4Unity.Instance.ShowFullScreenAd("17");
+		Evledex4Unity.Instance.ShowFullScreenAd("17");
 
 		uiShooting = _uiSP;
 

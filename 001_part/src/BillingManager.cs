@@ -1,0 +1,4 @@
+public class BillingManager
+{
+    public delegate void PlayUnityAdsSuccess();
+}

@@ -1,0 +1,56 @@
+// Stands in for com.cowboy.interact.AndroidInteract, the game's own Android side: analytics, small full-screen ad, feature view, video ads.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace com.cowboy.interact
+{
+    public static class AndroidInteract
+    {
+        public static List<string> events = new List<string>();
+        public static bool fullScreenSmallShowing;
+        public static string featureView;       // null = hidden
+        public static bool fakeLoading = true;
+
+        public static void logEvent(string name, int value)
+        {
+            events.Add(name + ":" + value);
+            Debug.Log("Flurry event " + name + " " + value);
+        }
+
+        public static void showFullScreenSmall()
+        {
+            fullScreenSmallShowing = true;
+            Debug.Log("AndroidInteract.showFullScreenSmall");
+        }
+
+        public static void hideFullScreenSmall()
+        {
+            fullScreenSmallShowing = false;
+        }
+
+        public static bool isFullScreenSmallShowing()
+        {
+            return fullScreenSmallShowing;
+        }
+
+        public static void showFeatureView(string pos)
+        {
+            featureView = pos;
+        }
+
+        public static void hideFeatureView()
+        {
+            featureView = null;
+        }
+
+        public static void disableFakeLoading()
+        {
+            fakeLoading = false;
+        }
+
+        public static bool isVideoReady()
+        {
+            return true;
+        }
+    }
+}

@@ -1,0 +1,41 @@
+// Stands in for NGUI's UIGrid: lays its children out in cells.
+using UnityEngine;
+
+public class UIGrid : MonoBehaviour
+{
+	public enum Arrangement
+	{
+		Horizontal,
+		Vertical,
+	}
+
+	// NGUI's default is Horizontal; here a grid with no arrangement given is one column.
+	public Arrangement arrangement = Arrangement.Vertical;
+	public int maxPerLine = 0;
+	public float cellWidth = 200f;
+	public float cellHeight = 200f;
+	public bool hideInactive = true;
+
+	public void Reposition()
+	{
+		int x = 0;
+		int y = 0;
+		for (int i = 0; i < transform.childCount; i++)
+		{
+			Transform t = transform.GetChild(i);
+			if (hideInactive && !t.gameObject.activeSelf)
+			{
+				continue;
+			}
+			float depth = t.localPosition.z;
+			t.localPosition = (arrangement == Arrangement.Horizontal) ?
+				new Vector3(cellWidth * x, -cellHeight * y, depth) :
+				new Vector3(cellWidth * y, -cellHeight * x, depth);
+			if (++x >= maxPerLine && maxPerLine > 0)
+			{
+				x = 0;
+				++y;
+			}
+		}
+	}
+}

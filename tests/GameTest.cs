@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts a fresh engine and a new player's save data, as a first run of the game.
+public abstract class GameTest
+{
+	protected GameTest()
+	{
+		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS_DIR", Path.Combine(Path.GetTempPath(), "cowboy-tests-prefs"));
+		Environment.SetEnvironmentVariable("UNITY_CACHE_DIR", Path.Combine(Path.GetTempPath(), "cowboy-tests-cache"));
+		EngineHost.Reset();
+		PlayerPrefs.DeleteAll();
+		// The ad bridge's callback objects went with the reset; the next use makes them anew.
+		typeof(Evledex4Unity).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+	}
+
+	// Boots to the main menu: loading bar, fake loading, then the menu.
+	protected static void Boot()
+	{
+		Host.Boot();
+		AdVedioCallBack.startTime -= 10;
+		EngineHost.Wait(1f);
+	}
+
+	protected static void Click(string name)
+	{
+		GameObject go = EngineHost.Find(name);
+		Assert.True(go != null, "no active " + name);
+		Assert.True(UICamera.Click(go), name + " is not clickable");
+		EngineHost.RunFrames(3);
+	}
+
+	protected static bool IsShown(string name)
+	{
+		GameObject go = EngineHost.Find(name);
+		return go != null && go.activeInHierarchy;
+	}
+}
