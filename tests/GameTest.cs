@@ -11,10 +11,17 @@ public abstract class GameTest
 {
 	protected GameTest()
 	{
-		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS_DIR", Path.Combine(Path.GetTempPath(), "cowboy-tests-prefs"));
+		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS_DIR", Path.Combine(Path.GetTempPath(), "cowboy-tests-prefs-" + Environment.ProcessId));
 		Environment.SetEnvironmentVariable("UNITY_CACHE_DIR", Path.Combine(Path.GetTempPath(), "cowboy-tests-cache"));
 		EngineHost.Reset();
 		PlayerPrefs.DeleteAll();
+		InputPool.buttonShootPressing = InputPool.IsTouchingRock = InputPool.buttonOnHorse = false;
+		// A test that went to a fight scene leaves the next boot on the menu scene, as a fresh start does.
+		typeof(GameSceneCtrl).GetField("currentSceneState", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, SceneState.ForUI);
+		foreach (string first in new[] { "ShouldShowBigAds", "ShouldShowDailyBonues", "FirstLoadingGame" })
+		{
+			typeof(UI_MainMenu).GetField(first, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+		}
 		// The ad bridge's callback objects went with the reset; the next use makes them anew.
 		typeof(Evledex4Unity).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 	}

@@ -22,4 +22,22 @@ public class SceneRulesTests : GameTest
 		Assert.Equal(GameScenes.Forest, GameSceneCtrl.GetLegalTransition(GameScenes.Bar, GameScenes.Mine));
 		Assert.Equal(GameScenes.Cemetery, GameSceneCtrl.GetLegalTransition(GameScenes.Cemetery, GameScenes.Canyon));
 	}
+
+	[Fact]
+	public void LoadingSceneRecordsTheLegalFightSceneAndBuildsIt()
+	{
+		Boot();
+		GameSceneCtrl.LoadingScene(GameScenes.Canyon, SceneState.ForFighting);
+		EngineHost.RunFrames(3);
+		Assert.NotNull(GameCtrl.GetInstance());
+		GameSceneCtrl.LoadingScene(GameScenes.Mine, SceneState.ForFighting);
+		EngineHost.RunFrames(3);
+		Assert.Equal(GameScenes.Forest, GameSceneCtrl.lastFightingScene);
+		Assert.Equal(GameScenes.Mine, GameSceneCtrl.GetCurrentScene());
+		GameSceneCtrl.LoadingScene(GameScenes.Null, SceneState.ForUI);
+		EngineHost.Wait(1);
+		Assert.Null(GameCtrl.GetInstance());
+		Assert.True(IsShown("UI_MainMenu"));
+		Assert.Empty(EngineHost.Errors);
+	}
 }

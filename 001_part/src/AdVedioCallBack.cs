@@ -33,7 +33,7 @@ public class AdVedioCallBack : MonoBehaviour
                 {
                     callback();
                 }
-                else
+                else if (callback_Int != null)
                 {
                     callback_Int(1);
                 }

@@ -16,6 +16,11 @@ public class UIGrid : MonoBehaviour
 	public float cellHeight = 200f;
 	public bool hideInactive = true;
 
+	void Start()
+	{
+		Reposition();
+	}
+
 	public void Reposition()
 	{
 		int x = 0;

@@ -22,7 +22,7 @@ public class CtrlPlayer : MonoBehaviour
 	private static readonly Vector3 gunHandsPos = new Vector3(0.3f, 1.3f, 0.4f);
 	private static readonly Vector3 gunFootPos = new Vector3(0.3f, 0.9f, 0f);
 
-	// Bullets in the clip, by bullet kind (BulletType)
+	// Bullets in the clip, by bullet kind (BulletType): a part of the saved bullets
 	private int[] clipBullets = new int[3];
 	private bool gunOnHands = false;
 	private bool holdingGunIdle = false;
@@ -225,7 +225,7 @@ public class CtrlPlayer : MonoBehaviour
 
 	public bool HasBulletsGunType()
 	{
-		return GetPackBullets() > 0;
+		return GetPackBullets() > GetClipBullets();
 	}
 
 	public bool CanReloadBullets()
@@ -235,15 +235,15 @@ public class CtrlPlayer : MonoBehaviour
 
 	public void ReloadBullets()
 	{
-		int n = Mathf.Min(GetClipSize() - GetClipBullets(), GetPackBullets());
-		clipBullets[GetBulletKind()] += n;
-		SubPackBullets(n);
+		clipBullets[GetBulletKind()] = Mathf.Min(GetClipSize(), GetPackBullets());
 		UI_Manage.GetInstance().uiPlayingUICreator.CheckShootAndReloadButton();
 	}
 
 	public void SubBullets()
 	{
 		clipBullets[GetBulletKind()]--;
+		SubPackBullets(1);
+		UI_Manage.GetInstance().uiPlayingUICreator.CheckShootAndReloadButton();
 	}
 
 	// Animations

@@ -9,6 +9,6 @@ public class UI_Shop_HorseInfo : UI_Shop_Info
     public void UpdateState(int id)
     {
         HorseOriData horse = HorseLoader.GetHorseOriDataID(id);
-        SetInfo(horse.name, horse.price_gold, horse.price_gem, HorseLoader.GetHorseRealtimeData(id).own, MyPlayerLoader.GetMyPlayerRealtimeData().horse_ID == id);
+        SetInfo(horse.name, horse.price_gold, horse.price_gem);
     }
 }

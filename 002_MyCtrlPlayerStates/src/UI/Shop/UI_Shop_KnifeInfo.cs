@@ -4,6 +4,6 @@ public class UI_Shop_KnifeInfo : UI_Shop_Info
     {
         gameObject.SetActiveRecursively(true);
         KnifeOriData knife = KnifeLoader.GetKnifeOriData(id);
-        SetInfo(knife.name, knife.price_gold, knife.price_gem, KnifeLoader.GetKnifeRealtimeData(id).own, MyPlayerLoader.GetMyPlayerRealtimeData().knife_ID == id);
+        SetInfo(knife.name, knife.price_gold, knife.price_gem);
     }
 }

@@ -4,7 +4,6 @@ public class UI_Shop_Pentagon : UI_Shop_Info
     {
         gameObject.SetActiveRecursively(true);
         GunOriData gun = GunLoader.GetGunOriData(id);
-        MyPlayerRealtimeData player = MyPlayerLoader.GetMyPlayerRealtimeData();
-        SetInfo(gun.name, gun.price_gold, gun.price_gem, GunLoader.GetGunRealtimeData(id).own, player.pistol_ID == id || player.long_gun_ID == id);
+        SetInfo(gun.name, gun.price_gold, gun.price_gem);
     }
 }

@@ -1,0 +1,106 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class BootMenuTests : GameTest
+{
+	[Fact]
+	public void BootShowsMenuAndEveryMessageShowsAndHidesItsWindow()
+	{
+		GameDataSave.HasPlayedTutorial = GameDataSave.HasShow21Help = true;
+		Boot();
+		Assert.True(IsShown("UI_MainMenu_Creator/UI_MainMenu"));
+		Assert.False(IsShown("UI_Common/Loading"));
+		Click("Start");
+		EngineHost.Wait(2);
+		Assert.NotNull(GameCtrl.GetInstance());
+		UI_Manage ui = UI_Manage.GetInstance();
+		foreach (UI_Manage_Message m in Enum.GetValues(typeof(UI_Manage_Message)))
+		{
+			string x = m.ToString().Substring(4).Replace("_Show", "");
+			if (!m.ToString().EndsWith("_Show") || x == "MainMenu") continue;
+			int listeners = ui.inputEscapeLiseners.Count;
+			ui.HandleMessage(m, x == "Shop" ? new ShopParam(ShopWindow.Clothes, UIWindows.MainMenu) : x == "Store" ? new StoreParam(PriceType.Gem, UIWindows.MainMenu)
+				: x == "Downloading" ? new UIDownloadPara(GameScenes.Forest, SceneState.ForFighting, DownloadingCall.MainMenu)
+				: x == "MissionRelate" ? new UIMissionRelatePara(MissionRelateWindows.MissionGiveUp, UIWindows.PlayingUI)
+				: x == "Dart" ? new UIDartPara(DartWindows.Ready2Enter, UIWindows.PlayingUI)
+				: x == "TwentyOne" ? new UITwentyOnePara(TwentyOneWindows.Ready2Enter, UIWindows.PlayingUI) : (object)UIWindows.MainMenu);
+			EngineHost.RunFrames(15);
+			Assert.True(Visible(x), x + " not shown");
+			ui.HandleMessage(m + 1, null);
+			EngineHost.RunFrames(30);
+			Assert.False(Visible(x), x + " not hidden");
+			Assert.True(listeners == ui.inputEscapeLiseners.Count || x == "MissionRelate", x); // its panels pop their own
+		}
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	static bool Visible(string x)
+	{
+		GameObject go = EngineHost.Find("UI_" + x + "_Creator/UI_" + x);
+		return go != null && go.GetComponentsInChildren<UILabel>().Length > 0;
+	}
+
+	[Fact]
+	public void MainMenuButtonsOpenTheirWindowsAndEscapeClosesTheTopOne()
+	{
+		Boot();
+		Assert.True(IsShown("UI_Common/Tutorial"));
+		foreach (string b in new[] { "Setting", "Achievement", "SpecialOffer", "DailyBonus" })
+		{
+			Click("UI_MainMenu/" + b);
+			string w = b == "DailyBonus" ? "UI_SevenDaily" : "UI_" + b;
+			Assert.True(IsShown(w), w);
+			EngineHost.PressKey(KeyCode.Escape);
+			EngineHost.Wait(0.5f);
+			Assert.False(IsShown(w), w);
+			Assert.False(IsShown("UI_Exit"));
+		}
+		AndroidUnityInteract.SetServeTime(0);
+		Environment.SetEnvironmentVariable("UNITY_INTERNET", "none");
+		Click("UI_MainMenu/DailyBonus");
+		Environment.SetEnvironmentVariable("UNITY_INTERNET", null);
+		Assert.False(IsShown("UI_SevenDaily"));
+		Assert.Equal(MyString.NeedNetwork, EngineHost.Find("UI_Common/WordsHints/Label").GetComponent<UILabel>().text);
+		Click("UI_MainMenu/MoreGame");
+		EngineHost.PressKey(KeyCode.Escape); // closes the full-screen ad first
+		EngineHost.RunFrames(2);
+		Assert.False(IsShown("UI_Exit"));
+		EngineHost.PressKey(KeyCode.Escape);
+		EngineHost.RunFrames(2);
+		Assert.True(IsShown("UI_Exit"));
+		Click("UI_Exit/Back");
+		EngineHost.Wait(0.5f);
+		Assert.False(IsShown("UI_Exit"));
+		Click("UI_MainMenu/Store");
+		EngineHost.Wait(0.5f);
+		Assert.True(IsShown("UI_Shop"));
+		Assert.False(IsShown("UI_MainMenu"));
+		UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_Shop_Hide, null);
+		UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_MainMenu_Show, null);
+		Click("UI_MainMenu/Start");
+		Assert.True(IsShown("UI_Common/Loading"));
+		EngineHost.Wait(2);
+		Assert.False(IsShown("UI_Common/Tutorial"));
+		Assert.Equal(GameScenes.NoviceVillage, GameSceneCtrl.GetCurrentScene());
+		Assert.NotNull(GameCtrl.GetInstance());
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void FakeLoadingThenFullScreenAdThenDailyBonusShowsItself()
+	{
+		com.cowboy.interact.AndroidInteract.fakeLoading = true;
+		GameDataSave.HasPlayedTutorial = true;
+		Boot();
+		Assert.False(com.cowboy.interact.AndroidInteract.fakeLoading);
+		Assert.True(AndroidUnityInteract.isFullScreenSmallShowing());
+		EngineHost.Wait(1);
+		Assert.False(IsShown("UI_SevenDaily"));
+		EngineHost.PressKey(KeyCode.Escape);
+		EngineHost.Wait(1);
+		Assert.True(IsShown("UI_SevenDaily"));
+		Assert.False(IsShown("UI_Common/Tutorial"));
+		Assert.Empty(EngineHost.Errors);
+	}
+}
