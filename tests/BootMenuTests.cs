@@ -103,4 +103,25 @@ public class BootMenuTests : GameTest
 		Assert.False(IsShown("UI_Common/Tutorial"));
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	[Fact]
+	public void DailyBonusIsClaimedOncePerServerDay()
+	{
+		Boot();
+		long now = AndroidUnityInteract.GetServeTime();
+		Click("UI_MainMenu/DailyBonus");
+		Click("UI_SevenDaily/Claim");
+		EngineHost.Wait(1);
+		Assert.Equal(1500, GameDataSave.Gold);
+		Assert.Equal(MathfVec.GetServeDayTime(), GameDataSave.DailuBonusRewardDay);
+		Click("UI_MainMenu/DailyBonus");
+		Assert.False(UICamera.Click(EngineHost.Find("UI_SevenDaily/Claim")));
+		Click("UI_SevenDaily/Back");
+		EngineHost.Wait(1);
+		AndroidUnityInteract.SetServeTime(now + 86400);
+		Click("UI_MainMenu/DailyBonus");
+		Click("UI_SevenDaily/Claim");
+		Assert.Equal(2300, GameDataSave.Gold);
+		Assert.Empty(EngineHost.Errors);
+	}
 }
