@@ -70,7 +70,9 @@ public class DiedMissionTests : GameTest
 		Click("UI_DiedRecover/UnityAds");
 		Assert.Equal(P.max_blood, P.current_blood);
 		Assert.Equal(20, GameDataSave.Gem);
+		GameDataSave.FreeRevivalDayTime -= 1; // the next day the free revival is back
 		Died();
+		Assert.False(IsShown("UI_DiedRecover/Continue/Cost"));
 		Click("UI_DiedRecover/Store");
 		Assert.True(IsShown("UI_Shop"));
 		Click("UI_Shop/Back");
