@@ -16,7 +16,7 @@ public class GameCtrlEntityTests : GameTest
 		DartTests.ToFight();
 		GameCtrlEntity entity = GameCtrl.GetInstance().gameCtrlEntity;
 		StateMachine<GameCtrlEntity> fsm = entity.GetFSM();
-		Assert.True(fsm.IsInState(InitialState.Instance));
+		Assert.Same(InitialState.Instance, fsm.CurrentState());
 		Assert.Same(GlobalPlayerState.Instance, fsm.GlobalState());
 		Click("UI_PlayingUI/Map");
 		Click("BackMoneyBlood/Back");

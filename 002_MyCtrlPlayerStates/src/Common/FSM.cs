@@ -47,7 +47,6 @@ public class StateMachine<T>
 {
 	private T m_pOwner;
 	private State<T> m_pCurrentState;
-	private State<T> m_pPreviousState;
 	private State<T> m_pGlobalState;
 
 	public StateMachine(T owner)
@@ -57,15 +56,8 @@ public class StateMachine<T>
 
 	public void SetCurrentState(State<T> s) { m_pCurrentState = s; }
 	public void SetGlobalState(State<T> s) { m_pGlobalState = s; }
-	public void SetPreviousState(State<T> s) { m_pPreviousState = s; }
 	public State<T> CurrentState() { return m_pCurrentState; }
 	public State<T> GlobalState() { return m_pGlobalState; }
-	public State<T> PreviousState() { return m_pPreviousState; }
-
-	public bool IsInState(State<T> s)
-	{
-		return m_pCurrentState == s;
-	}
 
 	public void Update()
 	{
@@ -77,16 +69,10 @@ public class StateMachine<T>
 
 	public void ChangeState(State<T> newState)
 	{
-		m_pPreviousState = m_pCurrentState;
 		if (m_pCurrentState != null)
 			m_pCurrentState.Exit(m_pOwner);
 		m_pCurrentState = newState;
 		m_pCurrentState.Enter(m_pOwner);
-	}
-
-	public void RevertToPreviousState()
-	{
-		ChangeState(m_pPreviousState);
 	}
 
 	public bool HandleMessage(Telegram msg)

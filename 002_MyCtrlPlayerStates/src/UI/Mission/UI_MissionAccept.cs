@@ -8,7 +8,6 @@ public class UI_MissionAccept : MonoInstance<UI_MissionAccept>, UIBase {
 	public UIButton buttonAccept;
 	public UILabel  lMissionName;
 	
-	private UI_MissionRelate uiMissionRelate;
 	private MissionUnlockType missionType;
 	private int missionID;
 	
@@ -17,7 +16,6 @@ public class UI_MissionAccept : MonoInstance<UI_MissionAccept>, UIBase {
 	}
 	
 	public void Show(UI_MissionRelate uiParent, MissionUnlockType type, int _missionID) {
-		uiMissionRelate = uiParent;
 		missionType = type;
 		missionID = _missionID;
 		

@@ -8,14 +8,12 @@ public class UI_MissionSuccess : MonoInstance<UI_MissionSuccess>, UIBase {
 	public UIButton buttonOK;
 	public UILabel  lMissionName;
 	
-	private UI_MissionRelate uiMissionRelate;
 	
 	void Start () {
 		UIEventListener.Get( buttonOK.gameObject ).onClick = ButtonOnClicked;
 	}
 	
 	public void Show(UI_MissionRelate uiParent) {
-		uiMissionRelate = uiParent;
 		
 		gameObject.SetActiveRecursively(true);
 		
