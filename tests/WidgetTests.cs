@@ -41,22 +41,18 @@ public class WidgetTests : GameTest
 	}
 
 	[Fact]
-	public void TimeLeftCountsDownThenFailsTheMission()
+	public void TimeLeftInTheHudCountsDownThenFailsTheMission()
 	{
 		GameDataSave.HasPlayedTutorial = true;
 		Boot();
 		Click("UI_MainMenu/Start");
 		EngineHost.Wait(2);
 		MissionCtrl.GetInstance().AcceptMission(MissionUnlockType.Main, 0);
-		GameObject go = new GameObject("TimeLeft");
-		UI_TimeLeft time = go.AddComponent<UI_TimeLeft>();
-		time.labelTimeHour = go.AddComponent<UILabel>();
-		time.labelTimeMinute = new GameObject("M").AddComponent<UILabel>();
-		time.labelTimeSecond = new GameObject("S").AddComponent<UILabel>();
+		UI_TimeLeft time = UI_PlayingUI.instance.transform.Find("TimeLeft").GetComponent<UI_TimeLeft>();
 		time.SetTimeLeft(61);
 		Assert.Equal("00 01 01", time.labelTimeHour.text + " " + time.labelTimeMinute.text + " " + time.labelTimeSecond.text);
 		EngineHost.Wait(2);
-		Assert.Equal("59", time.labelTimeSecond.text);
+		Assert.Equal("59", EngineHost.Find("UI_PlayingUI/TimeLeft/Second").GetComponent<UILabel>().text);
 		time.SetTimeLeft(1);
 		EngineHost.Wait(1.5f);
 		Assert.Equal("00", time.labelTimeSecond.text);
@@ -65,32 +61,35 @@ public class WidgetTests : GameTest
 	}
 
 	[Fact]
-	public void ScreenEffectRoundAndPentagon()
+	public void ScreenEffectShowsEachScreenThenHidesIt()
 	{
-		GameObject go = new GameObject("Effect");
-		UI_ScreenEffect effect = go.AddComponent<UI_ScreenEffect>();
-		GameObject red = new GameObject("Red");
-		red.transform.parent = go.transform;
-		red.AddComponent<UISprite>();
-		TweenAlpha alpha = red.AddComponent<TweenAlpha>();
-		alpha.duration = 0.3f;
-		effect.redScreen = red.AddComponent<UI_AnimationCtrl>();
-		effect.redScreen.tweenAlpha = alpha;
-		red.SetActiveRecursively(false);
-		effect.ShowScreenEffect(ScreenColorEffect.Red);
+		Boot();
+		UI_ScreenEffect effect = EngineHost.Find("UI_ScreenEffect").GetComponent<UI_ScreenEffect>();
+		foreach (ScreenColorEffect color in System.Enum.GetValues(typeof(ScreenColorEffect)))
+		{
+			effect.ShowScreenEffect(color);
+			EngineHost.RunFrames(3);
+			Assert.True(IsShown("UI_ScreenEffect/" + color), color.ToString());
+			EngineHost.Wait(0.6f);
+			Assert.False(IsShown("UI_ScreenEffect/" + color), color.ToString());
+		}
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void SpinnerTurnsWhileLoadingAndShopDrawsThePentagon()
+	{
+		Host.Boot();
+		Transform spinner = EngineHost.Find("UI_Common/Loading/Spinner").transform;
+		float z = spinner.localEulerAngles.z;
 		EngineHost.RunFrames(3);
-		Assert.True(red.activeSelf);
-		EngineHost.Wait(0.5f);
-		Assert.False(red.activeSelf);
-		go.AddComponent<UIRound>();
-		EngineHost.Wait(0.5f);
-		Assert.Equal(310f, go.transform.localEulerAngles.z, 0);
-		UIPentagon pentagon = go.AddComponent<UIPentagon>();
-		pentagon.meshFilter = go.GetComponent<MeshFilter>();
-		pentagon.meshRender = go.GetComponent<MeshRenderer>();
-		pentagon.largePoints = pentagon.smallPoints = new Transform[] { go.transform, go.transform, go.transform, go.transform, go.transform };
-		EngineHost.RunFrames(1);
-		Assert.Equal(9, pentagon.meshFilter.sharedMesh.triangles.Length);
+		Assert.Equal((z + 350f) % 360f, spinner.localEulerAngles.z, 1);
+		EngineHost.Wait(1f);
+		Click("Store");
+		Click("Gun");
+		GameObject chart = EngineHost.Find("UI_Shop/Pentagon/Chart");
+		Assert.Equal(9, chart.GetComponent<MeshFilter>().sharedMesh.triangles.Length);
+		Assert.NotNull(chart.GetComponent<MeshRenderer>().sharedMaterial);
 		Assert.Empty(EngineHost.Errors);
 	}
 }
