@@ -71,11 +71,20 @@ public static class Host
 					UICamera.Press(go, words[0] == "press");
 				}
 				break;
+			case "drag":
+				GameObject dragged = EngineHost.Find(words[1]);
+				if (dragged == null)
+				{
+					Console.WriteLine("no active object " + words[1]);
+					return true;
+				}
+				UICamera.Drag(dragged, new Vector2(float.Parse(words[2]), float.Parse(words[3])));
+				break;
 			case "send":
 				Send(words);
 				break;
 			default:
-				Console.WriteLine("commands: click|press|release <object> [x y], key <KeyCode>, touch <x> <y>, wait <s>, send <UMM_message> [param], show, quit");
+				Console.WriteLine("commands: click|press|release <object> [x y], drag <object> <dx> <dy>, key <KeyCode>, touch <x> <y>, wait <s>, send <UMM_message> [param], show, quit");
 				return true;
 		}
 		EngineHost.RunFrames(3);

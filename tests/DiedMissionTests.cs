@@ -16,6 +16,7 @@ public class DiedMissionTests : GameTest
 	static void Died()
 	{
 		P.current_blood = 0;
+		UI_Manage.GetInstance().uiPlayingUICreator.CheckBloodHints();
 		UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_DiedRecover_Show, UIWindows.PlayingUI);
 		EngineHost.Wait(0.5f);
 		Assert.Equal(0, Time.timeScale);
@@ -38,6 +39,7 @@ public class DiedMissionTests : GameTest
 		EngineHost.Wait(0.5f);
 		Assert.Equal(15, GameDataSave.Gem);
 		Assert.Equal(P.max_blood, P.current_blood);
+		Assert.Equal(P.max_blood + "/" + P.max_blood, UI_PlayingUI.instance.labelBlood.text);
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(IsShown("UI_DiedRecover"));
 		GameDataSave.SaveGem(4);
@@ -52,6 +54,8 @@ public class DiedMissionTests : GameTest
 		Assert.NotNull(GameCtrl.GetInstance());
 		Assert.Equal(10, P.current_blood);
 		Assert.True(GameDataSave.ShouldRevival);
+		Click("UI_PlayingUI/Map");
+		Assert.Equal("Bar", EngineHost.Find("MapCtrl/Scene").GetComponent<UILabel>().text);
 		Assert.Empty(EngineHost.Errors);
 	}
 

@@ -49,6 +49,9 @@ public class MapTests : GameTest
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(GameDataSave.TutorialMapFinshed);
 		Assert.True(UI_PlayingUI.instance.buttonMap.isEnabled);
+		Click("UI_PlayingUI/Map"); // the map step ended: no tutorial words come back
+		Click("BackMoneyBlood/Back");
+		Assert.False(IsShown("UI_Common/Tutorial"));
 		Assert.Empty(EngineHost.Errors);
 	}
 

@@ -13,9 +13,10 @@ public class TwentyOneTests : GameTest
 		Click("UI_TwentyOneBet/Bet");
 	}
 
-	static void Slide(float value)
+	// A drag along the bet slider (400 pixels long).
+	static void Slide(float dx)
 	{
-		EngineHost.Find("UI_TwentyOneBet/ScrollBar").GetComponent<UIScrollBar>().value = value;
+		UICamera.Drag(EngineHost.Find("UI_TwentyOneBet/ScrollBar"), new Vector2(dx, 0));
 	}
 
 	[Fact]
@@ -31,11 +32,12 @@ public class TwentyOneTests : GameTest
 		Click("UI_TwentyOneBet/Sub");
 		Assert.Equal("100", Text("UI_TwentyOneBet/BetNum"));
 		Click("UI_TwentyOneBet/Add");
-		Slide(1);
+		Slide(1000);
 		Click("UI_TwentyOneBet/Add");
 		Assert.Equal("2000", Text("UI_TwentyOneBet/BetNum"));
 		Click("UI_TwentyOneBet/Sub");
-		Slide(0.5f);
+		Slide(-1000);
+		Slide(200);
 		Assert.Equal("1000", Text("UI_TwentyOneBet/BetNum"));
 		Click("UI_TwentyOneBet/Sub");
 		Deal(96);	// 19 against 8 + hidden 3: the dealer draws a 7 and stands on 18

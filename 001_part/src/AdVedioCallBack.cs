@@ -33,7 +33,7 @@ public class AdVedioCallBack : MonoBehaviour
                 {
                     callback();
                 }
-                else if (callback_Int != null)
+                else
                 {
                     callback_Int(1);
                 }

@@ -1,4 +1,4 @@
-// Stands in for NGUI's UIScrollBar: a 0..1 value that notifies its onChange list when it changes.
+// Stands in for NGUI's UIScrollBar: a 0..1 value that follows a drag along the bar and notifies its onChange list when it changes.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,6 +8,9 @@ public class UIScrollBar : MonoBehaviour
 
 	[SerializeField]
 	float mValue = 1f;
+
+	// The bar's length in pixels: a drag of that length moves the value from 0 to 1 (the view sets it).
+	public float length = 100f;
 
 	public float value
 	{
@@ -21,5 +24,10 @@ public class UIScrollBar : MonoBehaviour
 				EventDelegate.Execute(onChange);
 			}
 		}
+	}
+
+	void OnDrag(Vector2 delta)
+	{
+		value += delta.x / length;
 	}
 }

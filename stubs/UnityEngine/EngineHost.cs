@@ -174,12 +174,14 @@ namespace UnityEngine
 		}
 
 		// An active scene object whose path ends with "A/B/C" (or whose name is the given one); the most recent if several.
+		// "Name[N]" in the path is the Nth (from 1) of the same-named children of one parent, e.g. "Grid/Item(Clone)[3]/Buy".
 		public static GameObject Find(string pathOrName)
 		{
+			string[] parts = pathOrName.Trim('/').Split('/');
 			for (int i = s_Objects.Count - 1; i >= 0; i--)
 			{
 				GameObject go = s_Objects[i];
-				if (go.IsLive && (go.name == pathOrName || ("/" + Path(go.transform)).EndsWith("/" + pathOrName.TrimStart('/'))))
+				if (go.IsLive && (go.name == pathOrName || EndsWith(go.transform, parts)))
 				{
 					return go;
 				}
@@ -187,9 +189,23 @@ namespace UnityEngine
 			return null;
 		}
 
-		static string Path(Transform t)
+		static bool EndsWith(Transform t, string[] parts)
 		{
-			return t.m_Parent == null ? t.name : Path(t.m_Parent) + "/" + t.name;
+			for (int i = parts.Length - 1; i >= 0; i--, t = t.m_Parent)
+			{
+				string name = parts[i];
+				int open = name.LastIndexOf('[');
+				int n = 0;
+				if (open > 0 && name.EndsWith("]") && int.TryParse(name.Substring(open + 1, name.Length - open - 2), out n))
+				{
+					name = name.Substring(0, open);
+				}
+				if (t == null || t.name != name || (n > 0 && (t.m_Parent == null || t.m_Parent.m_Children.FindAll(c => c.name == name).IndexOf(t) != n - 1)))
+				{
+					return false;
+				}
+			}
+			return true;
 		}
 
 		public static void PressKey(KeyCode k)

@@ -75,6 +75,11 @@ namespace UnityEngine
 				{
 					m_Bytes = File.ReadAllBytes(new Uri(m_Url).LocalPath);
 				}
+				else if (Application.internetReachability == NetworkReachability.NotReachable)
+				{
+					m_Error = "Cannot resolve destination host";
+					return;
+				}
 				else
 				{
 					using (HttpResponseMessage r = await s_Http.GetAsync(Mapped(m_Url), HttpCompletionOption.ResponseHeadersRead, m_Cancel.Token))

@@ -21,17 +21,11 @@ public abstract class BaseEntity
 
 public class Telegram
 {
-	public int Sender;
-	public int Receiver;
 	public int msg;
-	public object ExtraInfo;
 
-	public Telegram(int sender, int receiver, int _msg, object extraInfo)
+	public Telegram(int _msg)
 	{
-		Sender = sender;
-		Receiver = receiver;
 		msg = _msg;
-		ExtraInfo = extraInfo;
 	}
 }
 
@@ -56,8 +50,6 @@ public class StateMachine<T>
 
 	public void SetCurrentState(State<T> s) { m_pCurrentState = s; }
 	public void SetGlobalState(State<T> s) { m_pGlobalState = s; }
-	public State<T> CurrentState() { return m_pCurrentState; }
-	public State<T> GlobalState() { return m_pGlobalState; }
 
 	public void Update()
 	{
@@ -119,7 +111,7 @@ public class MessageDispatcher
 			UnityEngine.Debug.Log("+++ MessageDispatcher: no entity " + receiver + " for message " + msg);
 			return;
 		}
-		entity.HandleMessage(new Telegram(sender, receiver, msg, extraInfo));
+		entity.HandleMessage(new Telegram(msg));
 	}
 }
 

@@ -5,6 +5,7 @@ public static class MyString
 	public static string CommonGoldName = "common_gold";
 	public static string NeedNetwork = "Network needed! Please check your connection.";
 	public static string NotSupport = "Not supported on this device.";
+	public static string NoHorse = "You have no horse! Buy one in the store.";
 	public static string PackageIsFull = "Your package is full!";
 	public static string SpecMisFinishedUIname = "special_mission_finished";
 	public static string SpecMisNoHaveUIname = "special_mission_none";

@@ -14,8 +14,6 @@ public class GameCtrl : MonoBehaviour
 
 	[HideInInspector]
 	public bool isHoldingGun = false;
-	[HideInInspector]
-	public bool isShooting = false;
 
 	// Who opened the darts table: a retry reopens it as DartUI, leaving goes back here
 	private UIWindows dartCaller = UIWindows.PlayingUI;
@@ -184,6 +182,5 @@ public class GameCtrl : MonoBehaviour
 
 	public void SetIsShooting(bool b)
 	{
-		isShooting = b;
 	}
 }

@@ -3,13 +3,12 @@ using UnityEngine;
 // What the mini-games added during the current mission (for its special goals).
 public class MissionSpecialData
 {
-	public int winGoldNumber = 0;
 	public int dartRounds = 0;
 	public int twentyOneRounds = 0;
 
+	// The special goals here count rounds, not the gold won.
 	public void AddWinGoldNumber(int n)
 	{
-		winGoldNumber += n;
 	}
 
 	public void AddFinishRound(int rounds, bool isDart = true)
@@ -24,8 +23,6 @@ public class MissionSpecialData
 public class MissionData
 {
 	public int DartFinishMinRound = 0;
-	public int smallGameWinNumber = 0;
-	public bool hasGetOffHorse = false;
 	public bool KillAllPeople = false;
 }
 
@@ -43,17 +40,6 @@ public class MissionEntity : BaseEntity
 				{
 					missionCtrl.ShowMissionFailed(MissionRelateWindows.MissionFailed_Retry);
 				}
-				return true;
-
-			case FSMMessageType.Mission_SmallGameWin:
-				if (MissionCtrl.IsInMission())
-				{
-					missionCtrl.m_dMissionData.smallGameWinNumber++;
-				}
-				return true;
-
-			case FSMMessageType.GetOffHorse:
-				missionCtrl.m_dMissionData.hasGetOffHorse = true;
 				return true;
 		}
 		return false;

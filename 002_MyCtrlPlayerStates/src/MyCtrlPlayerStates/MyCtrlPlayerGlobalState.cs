@@ -57,7 +57,7 @@ namespace MyCtrlPlayerStates
                     MyPlayerRealtimeData playerData = MyPlayerLoader.GetMyPlayerRealtimeData();
                     if (playerData.current_blood <= 0)
                         playerData.current_blood = playerData.max_blood;
-                    UI_Manage.GetInstance().uiCommon.uiBackMoneyBlood.UpdateBlood();
+                    UI_Manage.GetInstance().uiPlayingUICreator.CheckBloodHints();
                     if (player.isOnHorse)
                         player.GetOffHorse(false);
                     player.m_dMyCtrlPlayerData.ReadyToReloadBullets = false;

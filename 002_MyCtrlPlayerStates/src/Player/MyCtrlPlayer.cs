@@ -140,7 +140,7 @@ public class MyCtrlPlayer : BaseEntity
 	{
 		if (MyPlayerLoader.GetMyPlayerRealtimeData().horse_ID >= 0)
 			return true;
-		tips = MyString.NotSupport;
+		tips = MyString.NoHorse;
 		return false;
 	}
 

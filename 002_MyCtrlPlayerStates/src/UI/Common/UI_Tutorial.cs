@@ -5,7 +5,6 @@ public class UI_Tutorial : MonoBehaviour
 	public UILabel labelWords;
 
 	private TutorialStep curStep = TutorialStep.FinishedAll;
-	private TutorialStep lastStep = TutorialStep.FinishedAll;
 
 	public void SetTutorialShow(TutorialStep step)
 	{
@@ -15,7 +14,6 @@ public class UI_Tutorial : MonoBehaviour
 			gameObject.SetActiveRecursively(false);
 			return;
 		}
-		lastStep = step;
 		labelWords.text = GetWords(step);
 		gameObject.SetActiveRecursively(true);
 	}
@@ -32,7 +30,7 @@ public class UI_Tutorial : MonoBehaviour
 
 	public void RecoverWordsList()
 	{
-		SetTutorialShow(lastStep);
+		SetTutorialShow(curStep);
 	}
 
 	private string GetWords(TutorialStep step)

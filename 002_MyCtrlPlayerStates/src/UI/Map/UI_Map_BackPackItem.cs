@@ -6,7 +6,6 @@ public class UI_Map_BackPackItem : MonoBehaviour
     public UISprite spriteIcon;
     public UILabel labelName, labelNum;
     public GameObject objectButtonUse;
-    public UIButton buttonSell;
 
     private UI_Map_BackPackCtrl uiParent;
     private DropGoodsType goodsType;
@@ -15,7 +14,6 @@ public class UI_Map_BackPackItem : MonoBehaviour
     {
         UIEventListener.Get(buttonItem.gameObject).onClick = ButtonOnClicked;
         UIEventListener.Get(objectButtonUse).onClick = ButtonOnClicked;
-        UIEventListener.Get(buttonSell.gameObject).onClick = ButtonOnClicked;
     }
 
     public void Show(UI_Map_BackPackCtrl parent, DropGoodsType type)
@@ -26,7 +24,6 @@ public class UI_Map_BackPackItem : MonoBehaviour
         labelName.text = type.ToString();
         labelNum.text = GetNumText();
         objectButtonUse.SetActiveRecursively(type == DropGoodsType.BloodVial || type == DropGoodsType.BigBloodVial);
-        buttonSell.gameObject.SetActiveRecursively(type >= DropGoodsType.GunPart1 && UI_Map_PackSell.GetGoodsNum(type) > 0);
     }
 
     private string GetNumText()
@@ -44,7 +41,7 @@ public class UI_Map_BackPackItem : MonoBehaviour
             case DropGoodsType.RifleAmmo:
                 return GameDataSave.RilfeBullet + "/" + GameDataSave.RilfeBulletMax;
             default:
-                return "x" + UI_Map_PackSell.GetGoodsNum(goodsType);
+                return "x" + PlayerPrefs.GetInt("DropGoods_" + goodsType, 0);
         }
     }
 
@@ -62,10 +59,6 @@ public class UI_Map_BackPackItem : MonoBehaviour
                 UI_PlayingUI_BloodAdd.instance.AddBloodBig();
             }
             uiParent.UpdateState();
-        }
-        else if (button == buttonSell.gameObject)
-        {
-            uiParent.uiPackSell.Show(uiParent, goodsType);
         }
         else
         {

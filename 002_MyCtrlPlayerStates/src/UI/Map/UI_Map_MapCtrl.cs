@@ -9,7 +9,7 @@ public class UI_Map_MapCtrl : MonoBehaviour
     public void Show()
     {
         gameObject.SetActiveRecursively(true);
-        labelScene.text = ((GameScenes)GameDataSave.CurrentSceneID).ToString();
+        labelScene.text = GameSceneCtrl.GetCurrentScene().ToString();
     }
 
     public void Hide()
