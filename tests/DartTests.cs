@@ -3,15 +3,7 @@ using Xunit;
 
 public class DartTests : GameTest
 {
-	// The fight scene from the main menu's Start.
-	internal static void ToFight()
-	{
-		Boot();
-		Click("UI_MainMenu/Start");
-		EngineHost.Wait(4);
-	}
-
-	static void Fight() { ToFight(); Click("UI_PlayingUI/Dart"); }
+	static void OpenDarts() { Fight(); Click("UI_PlayingUI/Dart"); }
 	static string Text(string name) { return EngineHost.Find(name).GetComponent<UILabel>().text; }
 	static void Clicks(string name, int n) { for (int i = 0; i < n; i++) Click(name); }
 
@@ -31,7 +23,7 @@ public class DartTests : GameTest
 	[Fact]
 	public void OnePlayerBetsThrowsAndWinsThePrize()
 	{
-		Fight();
+		OpenDarts();
 		Clicks("UI_DartEnter/Sub", 2);
 		Assert.Equal("50", Text("UI_DartEnter/BetNum"));
 		Clicks("UI_DartEnter/Add", 10);
@@ -66,7 +58,7 @@ public class DartTests : GameTest
 	[Fact]
 	public void StoreWhenPoorBustTwoPlayerWinGiveUp()
 	{
-		Fight();
+		OpenDarts();
 		GameDataSave.SaveGold(60);
 		Click("UI_DartEnter/OnePlayer");
 		Assert.True(IsShown("UI_Store"));

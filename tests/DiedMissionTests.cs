@@ -6,13 +6,6 @@ public class DiedMissionTests : GameTest
 {
 	static MyPlayerRealtimeData P { get { return MyPlayerLoader.GetMyPlayerRealtimeData(); } }
 
-	public static void Fight()
-	{
-		Boot();
-		Click("Start");
-		EngineHost.Wait(2f);
-	}
-
 	static void Died()
 	{
 		P.current_blood = 0;

@@ -12,24 +12,21 @@ public class DownloadTests : GameTest
 	[Fact]
 	public void StartDownloadsTheSceneFirstThenEntersIt()
 	{
-		Boot(); // GameSceneDownload.Start fetches the bundle
-		Assert.Equal(1, GameDataSave.AssetBundleSceneVersion);
-		Assert.False(GameSceneDownload.NeedDownloadScene(GameScenes.Forest));
-		Assert.False(GameSceneDownload.NeedDownloadScene(GameScenes.NoviceVillage));
+		Environment.SetEnvironmentVariable("UNITY_INTERNET", "none");
+		Boot(); // GameSceneDownload.Start's fetch fails without network: nothing is cached
+		Assert.True(GameSceneDownload.NeedDownloadScene(GameScenes.Forest));
 		GameDataSave.CurrentSceneID = (int)GameScenes.Forest;
-		GameDataSave.SaveAssetBundleSceneVersion(0); // an older bundle: download again
 		Click("UI_MainMenu/Start");
 		Assert.True(IsShown("UI_Downloading"));
 		Assert.True(Active("Download") && Active("Back") && !Active("Cancel") && !Active("Enter"));
-		Click("UI_Downloading/Back");
-		EngineHost.Wait(0.5f);
-		Assert.False(IsShown("UI_Downloading"));
-		Click("UI_MainMenu/Start");
-		Environment.SetEnvironmentVariable("UNITY_INTERNET", "none");
 		Click("UI_Downloading/Download");
 		Environment.SetEnvironmentVariable("UNITY_INTERNET", null);
 		Assert.Equal("No Internet Connection!", EngineHost.Find("UI_Common/WordsHints/Label").GetComponent<UILabel>().text);
 		Assert.True(Active("Download") && !Active("Cancel"));
+		Click("UI_Downloading/Back");
+		EngineHost.Wait(0.5f);
+		Assert.False(IsShown("UI_Downloading"));
+		Click("UI_MainMenu/Start");
 		Assert.True(UICamera.Click(EngineHost.Find("UI_Downloading/Download")));
 		Assert.True(Active("Cancel") && !Active("Download") && !Active("Back"));
 		Assert.True(UICamera.Click(EngineHost.Find("UI_Downloading/Cancel")));

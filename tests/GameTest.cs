@@ -22,6 +22,8 @@ public abstract class GameTest
 		{
 			typeof(UI_MainMenu).GetField(first, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
 		}
+		// No download has begun, as in a fresh start.
+		((System.Collections.IDictionary)typeof(GameSceneDownload).GetField("wwwCEs", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		// The ad bridge's callback objects went with the reset; the next use makes them anew.
 		typeof(Evledex4Unity).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 	}
@@ -32,6 +34,14 @@ public abstract class GameTest
 		Host.Boot();
 		AdVedioCallBack.startTime -= 10;
 		EngineHost.Wait(1f);
+	}
+
+	// Boots and starts the first fight from the main menu (the village: no download).
+	protected static void Fight()
+	{
+		Boot();
+		Click("UI_MainMenu/Start");
+		EngineHost.Wait(3f);
 	}
 
 	protected static void Click(string name)

@@ -5,9 +5,7 @@ public class MapTests : GameTest
 {
 	static void OpenMap()
 	{
-		Boot();
-		Click("Start");
-		EngineHost.Wait(3f);
+		Fight();
 		Click("UI_PlayingUI/Map");
 	}
 

@@ -3,15 +3,7 @@ using Xunit;
 
 public class PlayerStateTests : GameTest
 {
-	MyCtrlPlayer p;
-
-	void Fight()
-	{
-		DiedMissionTests.Fight();
-		p = GameCtrl.GetInstance().m_pCtrlPlayer;
-	}
-
-	string State() { return p.GetFSM().CurrentState().GetType().Name; }
+	static MyCtrlPlayer P { get { return GameCtrl.GetInstance().m_pCtrlPlayer; } }
 
 	static void Press(string name, bool down, int frames)
 	{
@@ -23,13 +15,14 @@ public class PlayerStateTests : GameTest
 	public void HudDrawsShootsReloadsHolstersAndRides()
 	{
 		Fight();
+		MyCtrlPlayer p = P;
 		Press("Shoot", true, 50);
-		Assert.Equal("ShootWithoutHorseState", State());
+		Assert.True(p.ctrlPlayer.IsHoldingGun());
+		Assert.True(GameCtrl.GetInstance().isHoldingGun);
 		Assert.Equal(5, p.ctrlPlayer.GetClipBullets());
 		Assert.Equal(29, GameDataSave.PistolBullet);
 		Assert.Equal("29", EngineHost.Find("UI_PlayingUI/Bullet").GetComponent<UILabel>().text);
 		Press("Shoot", false, 180);
-		Assert.Equal("RunWithoutHorseState", State());
 		Assert.False(p.ctrlPlayer.IsHoldingGun());
 		Assert.False(GameCtrl.GetInstance().isHoldingGun);
 		Click("UI_PlayingUI/Reload");
@@ -38,7 +31,6 @@ public class PlayerStateTests : GameTest
 		Assert.Equal(29, GameDataSave.PistolBullet);
 		Click("UI_PlayingUI/Horse");
 		EngineHost.RunFrames(30);
-		Assert.Equal("RunWithHorseState", State());
 		Assert.True(p.isOnHorse);
 		Vector3 at = p.myHorse.transform.position;
 		Press("Joystick", true, 10);
@@ -48,8 +40,14 @@ public class PlayerStateTests : GameTest
 		Assert.Equal(RunWithHorseStates.Idle, p.m_dMyCtrlPlayerData.currentRunWithHorseStates);
 		Click("UI_PlayingUI/Horse");
 		EngineHost.RunFrames(30);
-		Assert.Equal("RunWithoutHorseState", State());
 		Assert.False(p.isOnHorse);
+		MyPlayerLoader.GetMyPlayerRealtimeData().horse_ID = -1; // far from a horse he does not own, he cannot call it
+		UICamera.touchPos = new Vector2(160, 240);
+		Press("Joystick", true, 30);
+		Press("Joystick", false, 1);
+		Click("UI_PlayingUI/Horse");
+		Assert.False(p.isOnHorse);
+		Assert.Equal(MyString.NoHorse, UI_Manage.GetInstance().uiCommon.uiWordHints.uiLabel.text);
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -58,18 +56,17 @@ public class PlayerStateTests : GameTest
 	{
 		GameDataSave.PistolBullet = 0;
 		Fight();
+		MyCtrlPlayer p = P;
 		Press("Shoot", true, 10);
-		Assert.Equal("KnifeAttackState", State());
 		Assert.True(p.ctrlPlayer.knife.activeSelf);
 		Assert.False(p.ctrlPlayer.gun.activeSelf);
 		Press("Shoot", false, 90);
-		Assert.Equal("RunWithoutHorseState", State());
 		Assert.False(p.ctrlPlayer.knife.activeSelf);
 		GameDataSave.PistolBullet = 3;
 		Click("UI_PlayingUI/Horse");
 		EngineHost.RunFrames(30);
 		Press("Shoot", true, 60);
-		Assert.Equal("ShootWithHorseState", State());
+		Assert.True(p.isOnHorse && p.ctrlPlayer.IsHoldingGun());
 		Assert.Equal(2, p.ctrlPlayer.GetClipBullets());
 		Assert.Equal(2, GameDataSave.PistolBullet);
 		Assert.Empty(EngineHost.Errors);

@@ -90,9 +90,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void HudShopTutorialGivesTheFreeShotgunToTheHud()
 	{
-		Boot();
-		Click("Start");
-		EngineHost.Wait(3f);
+		Fight();
 		Click("UI_PlayingUI/Shop");
 		Click("Gun");
 		UI_Shop_EquipmentItem shotgun = Item("Coach Shotgun");

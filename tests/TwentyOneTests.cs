@@ -22,7 +22,7 @@ public class TwentyOneTests : GameTest
 	[Fact]
 	public void FirstVisitShowsHelpThenBetsAndWins()
 	{
-		DartTests.ToFight();
+		Fight();
 		Click("UI_PlayingUI/TwentyOne");
 		EngineHost.Wait(1);
 		Assert.True(IsShown("UI_TwentyOneHelp"));
@@ -60,7 +60,7 @@ public class TwentyOneTests : GameTest
 	public void BustPushBlackjackInsuranceGiveUpAndPoorBet()
 	{
 		GameDataSave.HasShow21Help = true;
-		DartTests.ToFight();
+		Fight();
 		Click("UI_PlayingUI/TwentyOne");
 		Click("UI_TwentyOneEnter/Play");
 		int gold = 1000;

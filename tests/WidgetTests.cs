@@ -44,9 +44,7 @@ public class WidgetTests : GameTest
 	public void TimeLeftInTheHudCountsDownThenFailsTheMission()
 	{
 		GameDataSave.HasPlayedTutorial = true;
-		Boot();
-		Click("UI_MainMenu/Start");
-		EngineHost.Wait(2);
+		Fight();
 		MissionCtrl.GetInstance().AcceptMission(MissionUnlockType.Main, 0);
 		UI_TimeLeft time = UI_PlayingUI.instance.transform.Find("TimeLeft").GetComponent<UI_TimeLeft>();
 		time.SetTimeLeft(61);
