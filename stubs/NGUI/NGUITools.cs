@@ -15,9 +15,4 @@ public static class NGUITools
 		}
 		return null;
 	}
-
-	public static void SetActive(GameObject go, bool state)
-	{
-		go.SetActiveRecursively(state);
-	}
 }

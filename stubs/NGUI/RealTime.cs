@@ -3,11 +3,6 @@ using UnityEngine;
 
 public class RealTime : MonoBehaviour
 {
-	public static float time
-	{
-		get { return Time.realtimeSinceStartup; }
-	}
-
 	public static float deltaTime
 	{
 		get { return Time.unscaledDeltaTime; }

@@ -6,7 +6,6 @@ public class UICamera : MonoBehaviour
 	public class MouseOrTouch
 	{
 		public Vector2 pos;
-		public Vector2 delta;
 	}
 
 	public static MouseOrTouch currentTouch = new MouseOrTouch();
@@ -33,7 +32,6 @@ public class UICamera : MonoBehaviour
 			pos = cam.WorldToScreenPoint(pos);
 		}
 		currentTouch.pos = new Vector2(pos.x, pos.y);
-		currentTouch.delta = Vector2.zero;
 		go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
 		return true;
 	}
@@ -45,7 +43,6 @@ public class UICamera : MonoBehaviour
 			return false;
 		}
 		currentTouch.pos = touchPos;
-		currentTouch.delta = Vector2.zero;
 		go.SendMessage("OnPress", pressed, SendMessageOptions.DontRequireReceiver);
 		return true;
 	}
@@ -54,7 +51,6 @@ public class UICamera : MonoBehaviour
 	public static void Drag(GameObject go, Vector2 delta)
 	{
 		currentTouch.pos = touchPos;
-		currentTouch.delta = delta;
 		go.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
 		UIScrollView scrollView = NGUITools.FindInParents<UIScrollView>(go);
 		if (scrollView != null && scrollView.enabled)

@@ -3,14 +3,10 @@ using UnityEngine;
 
 public class UICenterOnChild : MonoBehaviour
 {
-	public float springStrength = 8f;
-	public GameObject centeredObject;
-
 	public void CenterOn(Transform target)
 	{
 		UIScrollView scrollView = NGUITools.FindInParents<UIScrollView>(gameObject);
 		UIPanel panel = scrollView.GetComponent<UIPanel>();
-		centeredObject = target.gameObject;
 
 		Vector3 pos = target.localPosition;
 		for (Transform t = target.parent; t != panel.transform; t = t.parent)
@@ -26,6 +22,6 @@ public class UICenterOnChild : MonoBehaviour
 		{
 			offset.x = 0;
 		}
-		SpringPanel.Begin(panel.gameObject, panel.transform.localPosition - offset, springStrength);
+		SpringPanel.Begin(panel.gameObject, panel.transform.localPosition - offset, 8f);
 	}
 }

@@ -11,10 +11,8 @@ public class UIGrid : MonoBehaviour
 
 	// NGUI's default is Horizontal; here a grid with no arrangement given is one column.
 	public Arrangement arrangement = Arrangement.Vertical;
-	public int maxPerLine = 0;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
-	public bool hideInactive = true;
 
 	void Start()
 	{
@@ -24,23 +22,18 @@ public class UIGrid : MonoBehaviour
 	public void Reposition()
 	{
 		int x = 0;
-		int y = 0;
 		for (int i = 0; i < transform.childCount; i++)
 		{
 			Transform t = transform.GetChild(i);
-			if (hideInactive && !t.gameObject.activeSelf)
+			if (!t.gameObject.activeSelf)
 			{
 				continue;
 			}
 			float depth = t.localPosition.z;
 			t.localPosition = (arrangement == Arrangement.Horizontal) ?
-				new Vector3(cellWidth * x, -cellHeight * y, depth) :
-				new Vector3(cellWidth * y, -cellHeight * x, depth);
-			if (++x >= maxPerLine && maxPerLine > 0)
-			{
-				x = 0;
-				++y;
-			}
+				new Vector3(cellWidth * x, 0f, depth) :
+				new Vector3(0f, -cellHeight * x, depth);
+			++x;
 		}
 	}
 }

@@ -8,14 +8,10 @@ public class UIScrollView : MonoBehaviour
 	{
 		Horizontal,
 		Vertical,
-		Unrestricted,
-		Custom,
 	}
 
 	public enum DragEffect
 	{
-		None,
-		Momentum,
 		MomentumAndSpring,
 	}
 

@@ -4,32 +4,14 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public float delay = 0f;
 	public float duration = 1f;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
-	bool mStarted = false;
-	float mStartTime = 0f;
 	float mDirection = 1f;
 	float mFactor = 0f;
 
-	public float tweenFactor
-	{
-		get { return mFactor; }
-		set { mFactor = Mathf.Clamp01(value); }
-	}
-
 	void Update()
 	{
-		if (!mStarted)
-		{
-			mStarted = true;
-			mStartTime = RealTime.time + delay;
-		}
-		if (RealTime.time < mStartTime)
-		{
-			return;
-		}
 		mFactor += (duration > 0f ? mDirection / duration : mDirection * 1000f) * RealTime.deltaTime;
 		if (duration == 0f || mFactor > 1f || mFactor < 0f)
 		{
@@ -42,11 +24,6 @@ public abstract class UITweener : MonoBehaviour
 		{
 			Sample(mFactor, false);
 		}
-	}
-
-	void OnDisable()
-	{
-		mStarted = false;
 	}
 
 	public void Sample(float factor, bool isFinished = false)
@@ -73,7 +50,6 @@ public abstract class UITweener : MonoBehaviour
 
 	public void ResetToBeginning()
 	{
-		mStarted = false;
 		mFactor = mDirection < 0f ? 1f : 0f;
 		Sample(mFactor, false);
 	}

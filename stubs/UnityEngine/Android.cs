@@ -16,12 +16,6 @@ namespace UnityEngine
 		internal object m_Object;
 		internal Type m_Type;
 
-		public AndroidJavaObject(string className, params object[] args)
-		{
-			m_Type = Resolve(className);
-			m_Object = Activator.CreateInstance(m_Type, args);
-		}
-
 		internal AndroidJavaObject(Type type, object o)
 		{
 			m_Type = type;
@@ -117,16 +111,6 @@ namespace UnityEngine
 			return (T)Convert.ChangeType(value, typeof(T));
 		}
 
-		public void Call(string methodName, params object[] args)
-		{
-			Invoke(methodName, false, args);
-		}
-
-		public ReturnType Call<ReturnType>(string methodName, params object[] args)
-		{
-			return Result<ReturnType>(Invoke(methodName, false, args));
-		}
-
 		public void CallStatic(string methodName, params object[] args)
 		{
 			Invoke(methodName, true, args);
@@ -135,11 +119,6 @@ namespace UnityEngine
 		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
 		{
 			return Result<ReturnType>(Invoke(methodName, true, args));
-		}
-
-		public FieldType Get<FieldType>(string fieldName)
-		{
-			return Result<FieldType>(Member(fieldName, false));
 		}
 
 		public FieldType GetStatic<FieldType>(string fieldName)

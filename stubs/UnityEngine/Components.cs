@@ -1,6 +1,4 @@
 // Stands in for the Unity engine: Component, Behaviour, Transform, Camera and the plain mesh / material holders.
-using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -12,16 +10,9 @@ namespace UnityEngine
 		public GameObject gameObject { get { return m_GameObject; } }
 		public Transform transform { get { return m_GameObject.transform; } }
 
-		public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
 		public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-		public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
-
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			m_GameObject.SendMessage(methodName, value, options);
-		}
 	}
 
 	public class Behaviour : Component
@@ -52,11 +43,9 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		public bool isActiveAndEnabled { get { return m_Enabled && gameObject.activeInHierarchy; } }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform m_Parent;
 		internal List<Transform> m_Children = new List<Transform>();
@@ -69,51 +58,31 @@ namespace UnityEngine
 		public Transform parent
 		{
 			get { return m_Parent; }
-			set { SetParent(value, false); }
+			set
+			{
+				if (value == m_Parent)
+				{
+					return;
+				}
+				bool was = gameObject.IsLive;
+				if (m_Parent != null)
+				{
+					m_Parent.m_Children.Remove(this);
+				}
+				m_Parent = value;
+				if (value != null)
+				{
+					value.m_Children.Add(this);
+				}
+				gameObject.LiveChanged(was);
+			}
 		}
 
-		public void SetParent(Transform parent)
-		{
-			SetParent(parent, true);
-		}
-
-		public void SetParent(Transform parent, bool worldPositionStays)
-		{
-			if (parent == m_Parent)
-			{
-				return;
-			}
-			Vector3 p = position;
-			Quaternion r = rotation;
-			bool was = gameObject.IsLive;
-			if (m_Parent != null)
-			{
-				m_Parent.m_Children.Remove(this);
-			}
-			m_Parent = parent;
-			if (parent != null)
-			{
-				parent.m_Children.Add(this);
-			}
-			if (worldPositionStays)
-			{
-				position = p;
-				rotation = r;
-			}
-			gameObject.LiveChanged(was);
-		}
-
-		public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
 		public int childCount { get { return m_Children.Count; } }
 
 		public Transform GetChild(int index)
 		{
 			return m_Children[index];
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return m_Children.ToArray().GetEnumerator();
 		}
 
 		// A child by name or by path "A/B" (inactive children too).
@@ -145,12 +114,6 @@ namespace UnityEngine
 
 		public Vector3 lossyScale { get { return m_Parent == null ? localScale : Vector3.Scale(m_Parent.lossyScale, localScale); } }
 
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
-
 		public Vector3 localEulerAngles
 		{
 			get { return localRotation.eulerAngles; }
@@ -159,7 +122,6 @@ namespace UnityEngine
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -176,24 +138,6 @@ namespace UnityEngine
 		public void Rotate(Vector3 eulerAngles)
 		{
 			localRotation = localRotation * Quaternion.Euler(eulerAngles);
-		}
-
-		public void Rotate(float x, float y, float z)
-		{
-			Rotate(new Vector3(x, y, z));
-		}
-
-		public void LookAt(Vector3 worldPosition)
-		{
-			if (worldPosition != position)
-			{
-				rotation = Quaternion.LookRotation(worldPosition - position);
-			}
-		}
-
-		public void LookAt(Transform target)
-		{
-			LookAt(target.position);
 		}
 	}
 
@@ -223,8 +167,6 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		public int width;
-		public int height;
 	}
 
 	public class Material : Object
@@ -242,24 +184,21 @@ namespace UnityEngine
 		public Vector3[] vertices;
 		public Vector2[] uv;
 		public int[] triangles;
-		public Vector3[] normals;
 
+		// Nothing is lit here, so there are no normals to compute.
 		public void RecalculateNormals()
 		{
-			normals = new Vector3[vertices == null ? 0 : vertices.Length];
 		}
 	}
 
 	public class MeshFilter : Component
 	{
 		public Mesh sharedMesh;
-		public Mesh mesh;
 	}
 
 	public class Renderer : Component
 	{
 		public Material sharedMaterial;
-		public bool enabled = true;
 	}
 
 	public class MeshRenderer : Renderer

@@ -12,18 +12,9 @@ namespace UnityEngine
 		// Exceptions thrown by the scripts' messages and coroutines (logged and swallowed, as the engine does).
 		public static readonly List<Exception> Errors = new List<Exception>();
 
-		internal class Timer
-		{
-			public double m_At;
-			public float m_Repeat;
-			public MonoBehaviour m_Owner;
-			public string m_Method;
-		}
-
 		internal static List<GameObject> s_Objects = new List<GameObject>();
 		internal static List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
 		internal static List<Coroutine> s_Coroutines = new List<Coroutine>();
-		internal static List<Timer> s_Timers = new List<Timer>();
 		internal static List<Object> s_PendingDestroy = new List<Object>();
 		internal static List<KeyValuePair<string, AsyncOperation>> s_PendingLoads = new List<KeyValuePair<string, AsyncOperation>>();
 		internal static int s_Frame;
@@ -41,7 +32,6 @@ namespace UnityEngine
 			s_Objects.Clear();
 			s_Behaviours.Clear();
 			s_Coroutines.Clear();
-			s_Timers.Clear();
 			s_PendingDestroy.Clear();
 			s_PendingLoads.Clear();
 			s_Scenes.Clear();
@@ -53,8 +43,6 @@ namespace UnityEngine
 			Input.s_NextKeys.Clear();
 			Input.s_NextTouches = new Touch[0];
 			Input.EndFrame();
-			Input.s_Mouse = Vector3.zero;
-			Application.s_LoadedLevelName = "";
 			ViewLoader.s_Cache.Clear();
 			Errors.Clear();
 		}
@@ -80,7 +68,6 @@ namespace UnityEngine
 				}
 			}
 			Purge();
-			Application.s_LoadedLevelName = name;
 			build();
 		}
 
@@ -113,24 +100,6 @@ namespace UnityEngine
 				}
 			}
 			s_Coroutines.RemoveAll(co => co.m_Done);
-			foreach (Timer t in s_Timers.ToArray())
-			{
-				if (Time.s_Time + 1e-5 >= t.m_At && s_Timers.Contains(t))
-				{
-					if (t.m_Repeat > 0)
-					{
-						t.m_At += t.m_Repeat;
-					}
-					else
-					{
-						s_Timers.Remove(t);
-					}
-					if (!t.m_Owner.m_Destroyed && t.m_Owner.Call(t.m_Method) == null && MonoBehaviour.Message(t.m_Owner.GetType(), t.m_Method) == null)
-					{
-						Debug.LogError("Trying to Invoke method: " + t.m_Owner.GetType().Name + "." + t.m_Method + " couldn't be called.");
-					}
-				}
-			}
 			Each("LateUpdate");
 			while (s_PendingDestroy.Count > 0)
 			{
@@ -238,7 +207,6 @@ namespace UnityEngine
 		{
 			s_Objects.RemoveAll(go => go.m_Destroyed);
 			s_Behaviours.RemoveAll(mb => mb.m_Destroyed);
-			s_Timers.RemoveAll(t => t.m_Owner.m_Destroyed);
 		}
 
 		internal static object Invoke(object target, MethodInfo m, object[] args)

@@ -19,9 +19,6 @@ namespace UnityEngine
 		internal bool m_DontDestroyOnLoad;
 		Transform m_Transform;
 
-		public int layer;
-		public string tag = "Untagged";
-
 		public GameObject() : this("New Game Object")
 		{
 		}
@@ -252,19 +249,6 @@ namespace UnityEngine
 				}
 			}
 			return default(T);
-		}
-
-		public T[] GetComponents<T>()
-		{
-			List<T> list = new List<T>();
-			foreach (Component c in m_Components)
-			{
-				if (c is T && !c.m_Destroyed)
-				{
-					list.Add((T)(object)c);
-				}
-			}
-			return list.ToArray();
 		}
 
 		public T GetComponentInChildren<T>(bool includeInactive = false)

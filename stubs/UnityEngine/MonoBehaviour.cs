@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: MonoBehaviour (lifecycle messages by reflection, coroutines, Invoke) and yield instructions.
+// Stands in for the Unity engine: MonoBehaviour (lifecycle messages by reflection, coroutines) and yield instructions.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -25,13 +25,11 @@ namespace UnityEngine
 		internal bool m_Done;
 
 		public bool isDone { get { return m_Done; } }
-		public float progress { get { return m_Done ? 1f : 0f; } }
 	}
 
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour m_Owner;
-		internal IEnumerator m_Root;
 		internal string m_Method;
 		internal Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
 		internal object m_Wait;
@@ -42,7 +40,6 @@ namespace UnityEngine
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string method)
 		{
 			m_Owner = owner;
-			m_Root = routine;
 			m_Method = method;
 			m_Stack.Push(routine);
 		}
@@ -234,11 +231,6 @@ namespace UnityEngine
 			Stop(co => co.m_Method == methodName);
 		}
 
-		public void StopCoroutine(IEnumerator routine)
-		{
-			Stop(co => co.m_Root == routine);
-		}
-
 		public void StopAllCoroutines()
 		{
 			Stop(co => true);
@@ -253,27 +245,6 @@ namespace UnityEngine
 					co.m_Done = true;
 				}
 			}
-		}
-
-		// Invoke keeps going while the behaviour is disabled, as in Unity; scaled time.
-		public void Invoke(string methodName, float time)
-		{
-			InvokeRepeating(methodName, time, 0f);
-		}
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			EngineHost.s_Timers.Add(new EngineHost.Timer { m_At = Time.s_Time + time, m_Repeat = repeatRate, m_Owner = this, m_Method = methodName });
-		}
-
-		public void CancelInvoke()
-		{
-			EngineHost.s_Timers.RemoveAll(t => t.m_Owner == (object)this);
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			EngineHost.s_Timers.RemoveAll(t => t.m_Owner == (object)this && t.m_Method == methodName);
 		}
 	}
 }

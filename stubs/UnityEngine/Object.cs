@@ -46,11 +46,6 @@ namespace UnityEngine
 			return !(a == b);
 		}
 
-		public static implicit operator bool(Object o)
-		{
-			return !IsNull(o);
-		}
-
 		public override bool Equals(object o)
 		{
 			return o is Object ? this == (Object)o : o == null && IsNull(this);
@@ -142,18 +137,6 @@ namespace UnityEngine
 			return (T)Instantiate((Object)original);
 		}
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object o = Instantiate(original);
-			Transform t = o is GameObject ? ((GameObject)o).transform : o is Component ? ((Component)o).transform : null;
-			if (t != null)
-			{
-				t.localPosition = position;
-				t.localRotation = rotation;
-			}
-			return o;
-		}
-
 		// ---- deep copy of an object tree; references into the tree point at the copies ----
 
 		static Object s_LastCloneResult;
@@ -179,8 +162,6 @@ namespace UnityEngine
 		{
 			GameObject dst = new GameObject(src.m_Name);
 			dst.m_ActiveSelf = src.m_ActiveSelf;
-			dst.layer = src.layer;
-			dst.tag = src.tag;
 			Transform st = src.transform;
 			Transform dt = dst.transform;
 			dt.m_Parent = parent;

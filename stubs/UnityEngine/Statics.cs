@@ -18,8 +18,6 @@ namespace UnityEngine
 		public static float deltaTime { get { return s_Delta; } }
 		public static float unscaledDeltaTime { get { return EngineHost.FrameTime; } }
 		public static float realtimeSinceStartup { get { return (float)s_Real; } }
-		public static float unscaledTime { get { return (float)s_Real; } }
-		public static int frameCount { get { return EngineHost.s_Frame; } }
 
 		public static float timeScale
 		{
@@ -30,37 +28,18 @@ namespace UnityEngine
 
 	public enum TouchPhase
 	{
-		Began,
-		Moved,
-		Stationary,
-		Ended,
-		Canceled
+		Began
 	}
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
 	}
 
 	public enum KeyCode
 	{
-		None = 0,
-		Backspace = 8,
-		Tab = 9,
-		Return = 13,
-		Escape = 27,
-		Space = 32,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273,
-		DownArrow = 274,
-		RightArrow = 275,
-		LeftArrow = 276,
-		Home = 278,
-		Menu = 319,
-		Mouse0 = 323
+		Escape = 27
 	}
 
 	// Fed by EngineHost.PressKey / Touch; what is fed counts for the next frame only.
@@ -70,7 +49,6 @@ namespace UnityEngine
 		internal static HashSet<KeyCode> s_Keys = new HashSet<KeyCode>();
 		internal static Touch[] s_NextTouches = new Touch[0];
 		internal static Touch[] s_Touches = new Touch[0];
-		internal static Vector3 s_Mouse;
 
 		internal static void BeginFrame()
 		{
@@ -78,10 +56,6 @@ namespace UnityEngine
 			s_NextKeys = new HashSet<KeyCode>();
 			s_Touches = s_NextTouches;
 			s_NextTouches = new Touch[0];
-			if (s_Touches.Length > 0)
-			{
-				s_Mouse = s_Touches[0].position;
-			}
 		}
 
 		internal static void EndFrame()
@@ -91,14 +65,9 @@ namespace UnityEngine
 		}
 
 		public static bool GetKeyDown(KeyCode key) { return s_Keys.Contains(key); }
-		public static bool GetKey(KeyCode key) { return s_Keys.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return false; }
 		public static int touchCount { get { return s_Touches.Length; } }
 		public static Touch GetTouch(int index) { return s_Touches[index]; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && s_Touches.Length > 0; }
-		public static bool GetMouseButton(int button) { return button == 0 && s_Touches.Length > 0; }
-		public static bool GetMouseButtonUp(int button) { return false; }
-		public static Vector3 mousePosition { get { return s_Mouse; } }
 	}
 
 	public static class Screen
@@ -109,11 +78,6 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0,
-		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		WindowsEditor = 7,
-		IPhonePlayer = 8,
 		Android = 11,
 		LinuxPlayer = 13
 	}
@@ -121,19 +85,14 @@ namespace UnityEngine
 	public enum NetworkReachability
 	{
 		NotReachable,
-		ReachableViaCarrierDataNetwork,
 		ReachableViaLocalAreaNetwork
 	}
 
 	public static class Application
 	{
-		internal static string s_LoadedLevelName = "";
-
 		// A desktop player: the scene bundle comes from the CDN URL (UNITY_WWW_HOSTMAP maps its host).
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
-		public static string persistentDataPath { get { return PlayerPrefs.Folder; } }
-		public static string loadedLevelName { get { return s_LoadedLevelName; } }
 
 		public static NetworkReachability internetReachability
 		{
@@ -143,12 +102,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Both load at the end of the current frame.
-		public static void LoadLevel(string name)
-		{
-			LoadLevelAsync(name);
-		}
-
+		// Loads at the end of the current frame.
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
 			AsyncOperation op = new AsyncOperation();
@@ -160,12 +114,9 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.Out.WriteLine(message); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Console.Out.WriteLine("Warning: " + message); }
 		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.Out.WriteLine("Error: " + message); }
-		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogException(Exception exception) { LogError(exception); }
 	}
 
 	// Kept in <UNITY_PLAYERPREFS_DIR>/playerprefs.json, written at every change.
@@ -174,8 +125,6 @@ namespace UnityEngine
 		class Store
 		{
 			public Dictionary<string, int> Ints { get; set; } = new Dictionary<string, int>();
-			public Dictionary<string, float> Floats { get; set; } = new Dictionary<string, float>();
-			public Dictionary<string, string> Strings { get; set; } = new Dictionary<string, string>();
 		}
 
 		static Store s_Store;
@@ -207,68 +156,21 @@ namespace UnityEngine
 			File.WriteAllText(s_File, JsonSerializer.Serialize(s));
 		}
 
-		static void Remove(string key)
-		{
-			Prefs.Ints.Remove(key);
-			Prefs.Floats.Remove(key);
-			Prefs.Strings.Remove(key);
-		}
-
 		public static int GetInt(string key, int defaultValue = 0)
 		{
 			int v;
 			return Prefs.Ints.TryGetValue(key, out v) ? v : defaultValue;
 		}
 
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			float v;
-			return Prefs.Floats.TryGetValue(key, out v) ? v : defaultValue;
-		}
-
-		public static string GetString(string key, string defaultValue = "")
-		{
-			string v;
-			return Prefs.Strings.TryGetValue(key, out v) ? v : defaultValue;
-		}
-
 		public static void SetInt(string key, int value)
 		{
-			Remove(key);
 			Prefs.Ints[key] = value;
-			Save();
-		}
-
-		public static void SetFloat(string key, float value)
-		{
-			Remove(key);
-			Prefs.Floats[key] = value;
-			Save();
-		}
-
-		public static void SetString(string key, string value)
-		{
-			Remove(key);
-			Prefs.Strings[key] = value;
-			Save();
-		}
-
-		public static bool HasKey(string key)
-		{
-			return Prefs.Ints.ContainsKey(key) || Prefs.Floats.ContainsKey(key) || Prefs.Strings.ContainsKey(key);
-		}
-
-		public static void DeleteKey(string key)
-		{
-			Remove(key);
 			Save();
 		}
 
 		public static void DeleteAll()
 		{
 			Prefs.Ints.Clear();
-			Prefs.Floats.Clear();
-			Prefs.Strings.Clear();
 			Save();
 		}
 	}

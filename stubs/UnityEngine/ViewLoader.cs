@@ -18,7 +18,6 @@ namespace UnityEngine
 		}
 
 		public string text { get { return m_Text; } }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(m_Text); } }
 
 		public override string ToString()
 		{
@@ -32,14 +31,9 @@ namespace UnityEngine
 		{
 			return ViewLoader.Load(path);
 		}
-
-		public static T Load<T>(string path) where T : Object
-		{
-			return ViewLoader.Load(path) as T;
-		}
 	}
 
-	// Reads Resources/<path>.json as a template object tree (CONTRACT.md "Views"), other files as TextAsset.
+	// Reads Resources/<path>.json as a template object tree, other files as TextAsset.
 	static class ViewLoader
 	{
 		internal static bool s_Building;
@@ -50,7 +44,7 @@ namespace UnityEngine
 
 		static string Folder
 		{
-			get { return Environment.GetEnvironmentVariable("UNITY_RESOURCES_DIR") ?? System.IO.Path.Combine(AppContext.BaseDirectory, "Resources"); }
+			get { return System.IO.Path.Combine(AppContext.BaseDirectory, "Resources"); }
 		}
 
 		internal static Object Load(string path)

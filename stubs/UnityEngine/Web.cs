@@ -141,12 +141,9 @@ namespace UnityEngine
 			return File.Exists(file) ? new WWW(url, File.ReadAllBytes(file)) : new WWW(url, file);
 		}
 
-		public string url { get { return m_Url; } }
 		public bool isDone { get { return m_Done; } }
 		public float progress { get { return m_Done ? 1f : m_Total > 0 ? (float)Interlocked.Read(ref m_Received) / m_Total : 0f; } }
 		public string error { get { return m_Done ? m_Error : null; } }
-		public byte[] bytes { get { return m_Done ? m_Bytes : new byte[0]; } }
-		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 
 		public AssetBundle assetBundle
 		{
@@ -210,10 +207,5 @@ namespace UnityEngine
 		}
 
 		internal byte[] bytes { get { return m_Bytes; } }
-
-		public void Unload(bool unloadAllLoadedObjects)
-		{
-			m_Destroyed = true;
-		}
 	}
 }

@@ -9,7 +9,6 @@ namespace com.oldaimport
     {
         public static string handleName;
         public static List<string> shownFullAds = new List<string>();
-        public static string showingFullAd;     // shown until the player closes it (closeFullAd)
         public static List<string> shownVideos = new List<string>();
         public static string lastAlert;
         public static string exitDialog;
@@ -29,13 +28,7 @@ namespace com.oldaimport
         public static void showFullAd(object activity, string type)
         {
             shownFullAds.Add(type);
-            showingFullAd = type;
             Debug.Log("AriLienOld.showFullAd " + type);
-        }
-
-        public static void closeFullAd()
-        {
-            showingFullAd = null;
         }
 
         // The player watches the whole video: the SDK reports it to its handle object.

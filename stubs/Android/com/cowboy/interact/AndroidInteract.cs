@@ -1,19 +1,15 @@
 // Stands in for com.cowboy.interact.AndroidInteract, the game's own Android side: analytics, small full-screen ad, feature view, video ads.
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace com.cowboy.interact
 {
     public static class AndroidInteract
     {
-        public static List<string> events = new List<string>();
         public static bool fullScreenSmallShowing;
-        public static string featureView;       // null = hidden
         public static bool fakeLoading = true;
 
         public static void logEvent(string name, int value)
         {
-            events.Add(name + ":" + value);
             Debug.Log("Flurry event " + name + " " + value);
         }
 
@@ -35,12 +31,11 @@ namespace com.cowboy.interact
 
         public static void showFeatureView(string pos)
         {
-            featureView = pos;
+            Debug.Log("AndroidInteract.showFeatureView " + pos);
         }
 
         public static void hideFeatureView()
         {
-            featureView = null;
         }
 
         public static void disableFakeLoading()
