@@ -22,6 +22,8 @@ public static class Host
 		EngineHost.RunFrames(3);
 	}
 
+	public const string Usage = "commands: click|press|release <object> [x y], drag <object> <dx> <dy>, key <KeyCode>, touch <x> <y>, wait <s>, send <UMM_message> [param], show, quit";
+
 	// Runs one command line; returns false on quit.
 	public static bool Run(string line)
 	{
@@ -84,7 +86,7 @@ public static class Host
 				Send(words);
 				break;
 			default:
-				Console.WriteLine("commands: click|press|release <object> [x y], drag <object> <dx> <dy>, key <KeyCode>, touch <x> <y>, wait <s>, send <UMM_message> [param], show, quit");
+				Console.WriteLine(Usage);
 				return true;
 		}
 		EngineHost.RunFrames(3);
@@ -160,8 +162,20 @@ public static class Program
 	{
 		Host.Boot();
 		string line;
-		while ((line = Console.ReadLine()) != null && Host.Run(line))
+		while ((line = Console.ReadLine()) != null)
 		{
+			try
+			{
+				if (!Host.Run(line))
+				{
+					break;
+				}
+			}
+			catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
+			{
+				// A command missing its arguments, or with a misspelled name or number.
+				Console.WriteLine(e.Message + " " + Host.Usage);
+			}
 		}
 	}
 }

@@ -17,10 +17,8 @@ public class BridgeTests : GameTest
 	{
 		Boot();
 		AriLienOld.shownVideos.Clear();
-		TouchAt(640, 453);	// the main menu's title icon: a video, no reward set (handleResult's call then throws, logged)
+		TouchAt(640, 453);	// the main menu's title icon: a video, no reward set
 		Assert.Equal("100000", AriLienOld.shownVideos[0]);
-		Assert.IsType<System.NullReferenceException>(Assert.Single(EngineHost.Errors));
-		EngineHost.Errors.Clear();
 		Assert.Equal(20, GameDataSave.Gem);
 		Evledex4Unity.Instance.ShowVideoIcon3();
 		TouchAt(10, 10);

@@ -21,6 +21,7 @@ public class MapTests : GameTest
 		Assert.True(IsShown("UI_Map"));
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal("2/5", Num(0));
+		MyPlayerLoader.GetMyPlayerRealtimeData().current_blood = 50;
 		Click("Item0/Use");
 		Assert.Equal("1/5", Num(0));
 		Click("BackPack/Bullet");

@@ -34,6 +34,9 @@ public class ShopTests : GameTest
 		Click("UI_Store/Back");
 		Click("Clothes");
 		Tap(Item("Stetson").buttonBuy);
+		Item("Stetson").DisableButtons();
+		Assert.False(UICamera.Click(Item("Stetson").buttonEquip.gameObject));
+		Item("Stetson").EnableButtons();
 		Tap(Item("Stetson").buttonEquip);
 		Assert.Equal("Stetson / Old Shirt / Old Jeans", UI_Shop.instance.uiClothesInfo.labelName.text);
 		Click("UI_Shop/Back");
@@ -53,9 +56,12 @@ public class ShopTests : GameTest
 	[Fact]
 	public void SuppliesFillUpToTheMaximumAndChestsOpen()
 	{
+		BloodLoader.GetBloodOriData(1).price_gem = 5;
 		Boot();
 		Click("Store");
 		Click("Supplies");
+		BloodLoader.GetBloodOriData(1).price_gem = 0;
+		Assert.Equal("5", Item("Big Blood Vial").labelMoney.text);
 		UI_Shop_EquipmentItem pistol = Item("Pistol Ammo"), vial = Item("Blood Vial");
 		Tap(pistol.buttonBuy);
 		Tap(pistol.buttonBuy);

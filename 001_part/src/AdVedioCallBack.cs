@@ -33,13 +33,14 @@ public class AdVedioCallBack : MonoBehaviour
                 {
                     callback();
                 }
-                else
+                else if (callback_Int != null)
                 {
                     callback_Int(1);
                 }
             }
         }
         callback = null;
+        callback_Int = null;
     }
     #endregion
 

@@ -29,7 +29,7 @@ public class UIPentagon : MonoBehaviour
         Mesh mesh = new Mesh();
         mesh.name = "Pentagon";
 
-        Vector3[] newVertices = new Vector3[largePoints.Length];
+        Vector3[] newVertices = new Vector3[5];
 
         for (int i = 0; i < 5; i++)
         {

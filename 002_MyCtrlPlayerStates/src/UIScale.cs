@@ -51,6 +51,7 @@ public class UIScale : MonoBehaviour
             if (offsetWeight > 0)
             {
                 uiCharacter.animalItems[i].transform.localScale = new Vector3(scaleMin.x + (scaleCenter.x - scaleMin.x) * offsetWeight,
+                    scaleMin.y + (scaleCenter.y - scaleMin.y) * offsetWeight,
                     scaleMin.z + (scaleCenter.z - scaleMin.z) * offsetWeight);
             }
             else

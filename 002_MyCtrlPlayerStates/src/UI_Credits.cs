@@ -30,6 +30,7 @@ public class UI_Credits : MonoInstance<UI_Credits>, UIBase
 		UI_Manage.GetInstance().PushInputEscapeLisener(KeyEscapeClicked);
 		
 		uiAnimationCtrl.Show(UIAnimationType.Alpha, null, AnimationOutFinished);
+		uiMoveCtrl.enabled	= true;
 		uiMoveCtrl.Show(UIAnimationType.Position, WordsShowingFinished, null);
 	}
 	
@@ -40,6 +41,7 @@ public class UI_Credits : MonoInstance<UI_Credits>, UIBase
 		
 		UI_Manage.GetInstance().PopInputEscapeLisener(KeyEscapeClicked);
 		
+		uiMoveCtrl.enabled	= false;	// the words ending now must not close it again
 		uiAnimationCtrl.Hide();
 	}
 	

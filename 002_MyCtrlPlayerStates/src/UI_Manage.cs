@@ -52,6 +52,7 @@ public class UI_Manage : MonoBehaviour
 		else
 		{
 			GameObject.Destroy(gameObject);
+			return;
 		}
 
 		InitAllUI();

@@ -83,7 +83,7 @@ public class UI_Shop_EquipmentItem : MonoBehaviour {
         buttonBuy.enabled = false;
         buttonOpen.enabled = false;
         buttonBackground.enabled = false;
-        buttonEquip.enabled = true;
+        buttonEquip.enabled = false;
     }
 
     public void ButtonOnClicked(GameObject button)
@@ -394,7 +394,7 @@ public class UI_Shop_EquipmentItem : MonoBehaviour {
         SetButtonState(ShopButtonState.Buy);
         SetButtonMoney(oriData.price_gold, oriData.price_gem);
         
-        labelMoney.text = oriData.price_gold.ToString();
+        labelMoney.text = priceCost.ToString();
         buttonBuy.GetComponentInChildren<UILabel>().text = "BUY";
     }
 

@@ -167,6 +167,16 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
+		protected Texture()
+		{
+		}
+	}
+
+	public class Texture2D : Texture
+	{
+		public Texture2D(int width, int height)
+		{
+		}
 	}
 
 	public class Material : Object

@@ -626,6 +626,7 @@ namespace MyCtrlPlayerStates
                     {
                         player.m_dMyCtrlPlayerData.currentRunWithHorseStates = RunWithHorseStates.Running;
                         GameCtrl.GetInstance().cameraCtrl.cameraTBOrbit.EnableFollowPlayerLook = true;
+                        break;
                     }
                     else
                     {

@@ -21,7 +21,7 @@ public class UI_PlayingUI_BloodAdd : MonoBehaviour
 
     public void AddBlood()
     {
-        if (GameDataSave.MinBloodCurNum > 0)
+        if (GameDataSave.MinBloodCurNum > 0 && IsHurt())
         {
             GameDataSave.MinBloodCurNum--;
             Heal(SmallHeal);
@@ -30,11 +30,17 @@ public class UI_PlayingUI_BloodAdd : MonoBehaviour
 
     public void AddBloodBig()
     {
-        if (GameDataSave.MaxBloodCurNum > 0)
+        if (GameDataSave.MaxBloodCurNum > 0 && IsHurt())
         {
             GameDataSave.MaxBloodCurNum--;
             Heal(1f);
         }
+    }
+
+    private bool IsHurt()
+    {
+        MyPlayerRealtimeData player = MyPlayerLoader.GetMyPlayerRealtimeData();
+        return player.current_blood < player.max_blood;
     }
 
     private void Heal(float part)

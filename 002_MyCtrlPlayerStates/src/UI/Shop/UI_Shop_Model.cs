@@ -20,7 +20,7 @@ public class UI_Shop_Model
     private int weaponID, headID, bodyID, pantID, horseID, boxID;
     private SupplyType supplyType;
     private int supplyID;
-    private Texture modelTexture = new Texture();
+    private Texture modelTexture = new Texture2D(1, 1);
 
     public void SetModelType(ShopModelType type)
     {
