@@ -108,7 +108,7 @@ public static class Host
 		}
 	}
 
-	// A UI_Manage message as code beyond the first commit would send it, e.g. "send UMM_DiedRecover_Show PlayingUI"
+	// A UI_Manage message as code beyond this fragment would send it, e.g. "send UMM_DiedRecover_Show PlayingUI"
 	// or "send UMM_MissionRelate_Show MissionFailed_Retry".
 	static void Send(string[] words)
 	{

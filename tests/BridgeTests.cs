@@ -20,17 +20,17 @@ public class BridgeTests : GameTest
 		TouchAt(640, 453);	// the main menu's title icon: a video, no reward set
 		Assert.Equal("100000", AriLienOld.shownVideos[0]);
 		Assert.Equal(20, GameDataSave.Gem);
-		Evledex4Unity.Instance.ShowVideoIcon3();
+		Adunion4Unity.Instance.ShowVideoIcon3();
 		TouchAt(10, 10);
 		Assert.Equal(20, GameDataSave.Gem);
 		TouchAt(1150, 286);
 		Assert.Equal(40, GameDataSave.Gem);
 		Assert.Equal("40", UI_Manage.GetInstance().uiCommon.uiBackMoneyBlood.labelGem.text);
 		Assert.Equal("Congratulations! Get Reward, Diamond: 20", AriLienOld.lastAlert);
-		Evledex4Unity.Instance.ShowVideoIcon4();
+		Adunion4Unity.Instance.ShowVideoIcon4();
 		TouchAt(1150, 286);
 		Assert.Equal(2000, GameDataSave.Gold);
-		Evledex4Unity.Instance.HiddenVideoIcon();
+		Adunion4Unity.Instance.HiddenVideoIcon();
 		TouchAt(1150, 286);
 		Assert.Equal(2000, GameDataSave.Gold);
 		Assert.Empty(EngineHost.Errors);
@@ -52,7 +52,7 @@ public class BridgeTests : GameTest
 		AdVedioCallBack.Instance.CancelPauseAd();
 		EngineHost.Wait(1f);
 		PlayerPrefs.SetInt("NoAds", 1);
-		Evledex4Unity.Instance.ShowFullScreenAd("14");
+		Adunion4Unity.Instance.ShowFullScreenAd("14");
 		Assert.Equal(new[] { "23", "11" }, AriLienOld.shownFullAds);
 	}
 

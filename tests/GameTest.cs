@@ -25,7 +25,7 @@ public abstract class GameTest
 		// No download has begun, as in a fresh start.
 		((System.Collections.IDictionary)typeof(GameSceneDownload).GetField("wwwCEs", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		// The ad bridge's callback objects went with the reset; the next use makes them anew.
-		typeof(Evledex4Unity).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		typeof(Adunion4Unity).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 	}
 
 	// Boots to the main menu: loading bar, fake loading, then the menu.

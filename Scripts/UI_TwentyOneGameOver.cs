@@ -145,7 +145,7 @@ public class UI_TwentyOneGameOver : MonoBehaviour
 		}
 		else if (button == buttonRetry.gameObject)
 		{
-			Evledex4Unity.Instance.ShowFullScreenAd("12");
+			Adunion4Unity.Instance.ShowFullScreenAd("12");
 			
 			AudioController.GetInstance().PlaySound(AudioName.ui_button_normal);
 

@@ -1,21 +1,21 @@
 using UnityEngine;
 
-public class Evledex4Unity
+public class Adunion4Unity
 {
     #region Singleton
-    public static Evledex4Unity Instance
+    public static Adunion4Unity Instance
     {
         get
         {
             if (mInstance == null)
             {
-                mInstance = new Evledex4Unity();
+                mInstance = new Adunion4Unity();
                 mInstance.Init();
             }
             return mInstance;
         }
     }
-    static Evledex4Unity mInstance;
+    static Adunion4Unity mInstance;
     #endregion
 
     AndroidJavaClass mAndroidAdClass;
@@ -26,7 +26,7 @@ public class Evledex4Unity
     private readonly string UnityPlayerName;
     private readonly string AndroidPayClassName;
     
-    public Evledex4Unity():base()
+    public Adunion4Unity():base()
     {
         AdndroidAdPackageName = "com.oldaimport.AriLienOld";
         UnityPlayerName = "com.unity3d.player.UnityPlayer";

@@ -30,8 +30,8 @@ public class UI_Map : MonoInstance<UI_Map>,UIBase
 
 	public void Show(object param)
 	{
-		Evledex4Unity.Instance.HiddenVideoIcon();
-		Evledex4Unity.Instance.ShowFullScreenAd("24");
+		Adunion4Unity.Instance.HiddenVideoIcon();
+		Adunion4Unity.Instance.ShowFullScreenAd("24");
 		if(!hasSetScale)
 		{
 			transform.localScale = Vector3.one;
@@ -82,9 +82,9 @@ public class UI_Map : MonoInstance<UI_Map>,UIBase
 
 	public void Hide(object param)
 	{
-		if(Evledex4Unity.needVideoIcon2)
+		if(Adunion4Unity.needVideoIcon2)
 		{
-			Evledex4Unity.Instance.ShowVideoIcon2();
+			Adunion4Unity.Instance.ShowVideoIcon2();
 		}
 		DisableButtons();
 		GameCtrl.RecoverTimeScale();

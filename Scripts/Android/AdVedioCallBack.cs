@@ -81,7 +81,7 @@ public class AdVedioCallBack : MonoBehaviour
             yield return 0;
         }
 
-        Evledex4Unity.Instance.ShowFullScreenAd(adNumber);
+        Adunion4Unity.Instance.ShowFullScreenAd(adNumber);
         Debug.Log("+++ Show Delay Ad after " + t + " seconds");
     }
 
@@ -102,15 +102,15 @@ public class AdVedioCallBack : MonoBehaviour
     
     public void LateUpdate()
     {
-        if (Evledex4Unity.Instance.CheckInVideoIconArea())
+        if (Adunion4Unity.Instance.CheckInVideoIconArea())
         {
-            Evledex4Unity.Instance.ShowVideoAd(Evledex4Unity.Instance.curADPosition);
+            Adunion4Unity.Instance.ShowVideoAd(Adunion4Unity.Instance.curADPosition);
         }
     }
 
     public void SetStartTime()
     {
-        startTime = Evledex4Unity.Instance.getFakeServerTime();
+        startTime = Adunion4Unity.Instance.getFakeServerTime();
     }
 
     public void SetVideoBtnText()
@@ -125,7 +125,7 @@ public class AdVedioCallBack : MonoBehaviour
 
     public void VideoCallBackGem(int id)
     {
-        Evledex4Unity.Instance.ShowVideoRewardDlg(20);
+        Adunion4Unity.Instance.ShowVideoRewardDlg(20);
         GameDataSave.AddGem(20);
         GameDataSave.SaveGem(GameDataSave.Gem);
         UI_Manage.GetInstance().uiCommon.uiBackMoneyBlood.UpdateMoney();
@@ -135,7 +135,7 @@ public class AdVedioCallBack : MonoBehaviour
 
     public void VideoCallBackGold(int id)
     {
-        Evledex4Unity.Instance.ShowVideoRewardDlg_Gold(1000);
+        Adunion4Unity.Instance.ShowVideoRewardDlg_Gold(1000);
         GameDataSave.AddGold(1000);
         GameDataSave.SaveGold(GameDataSave.Gold);
         UI_Manage.GetInstance().uiCommon.uiBackMoneyBlood.UpdateMoney();

@@ -19,7 +19,7 @@ public class UI_SpecialOffer : UI_Window<UI_SpecialOffer>
 
 	public override void Show(object param)
 	{
-		Evledex4Unity.IsSpecialActive = true;
+		Adunion4Unity.IsSpecialActive = true;
 		base.Show(param);
 		LimitedOfferData offer = LimitedOfferLoader.GetOfferData();
 		labelName.text = offer.name;
@@ -31,8 +31,8 @@ public class UI_SpecialOffer : UI_Window<UI_SpecialOffer>
 	public override void Hide(object param)
 	{
 		base.Hide(param);
-		Evledex4Unity.IsSpecialActive = false;
-		Evledex4Unity.Instance.showMainMenuIcon();
+		Adunion4Unity.IsSpecialActive = false;
+		Adunion4Unity.Instance.showMainMenuIcon();
 	}
 
 	protected override void ButtonOnClicked(GameObject button)
@@ -42,7 +42,7 @@ public class UI_SpecialOffer : UI_Window<UI_SpecialOffer>
 			AudioController.GetInstance().PlaySound(AudioName.ui_button_normal);
 			LimitedOfferData offer = LimitedOfferLoader.GetOfferData();
 			AdPayCallback.Instance.SetCallback(PayCallback);
-			Evledex4Unity.Instance.Pay(offer.payID, offer.name);
+			Adunion4Unity.Instance.Pay(offer.payID, offer.name);
 		}
 		base.ButtonOnClicked(button);
 	}

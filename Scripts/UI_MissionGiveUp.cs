@@ -72,7 +72,7 @@ public class UI_MissionGiveUp : MonoInstance<UI_MissionGiveUp>, UIBase {
 	
 	private void ButtonOnClicked(GameObject button) {
 		if(button == buttonRetry.gameObject) {
-			Evledex4Unity.Instance.ShowFullScreenAd("19");
+			Adunion4Unity.Instance.ShowFullScreenAd("19");
 			AudioController.GetInstance().PlaySound(AudioName.ui_button_normal);
 			if (whichCallMe != UIWindows.MissionRelateUI)
 			{
@@ -85,7 +85,7 @@ public class UI_MissionGiveUp : MonoInstance<UI_MissionGiveUp>, UIBase {
 			Hide();
 		}
 		else if (button == buttonGiveUp.gameObject) {
-			Evledex4Unity.Instance.ShowFullScreenAd("18");
+			Adunion4Unity.Instance.ShowFullScreenAd("18");
 			AudioController.GetInstance().PlaySound(AudioName.ui_button_normal);
 			if(GameDataSave.ReceivedCurMissionMain){
 				AndroidUnityInteract.FlurryTouched(AndroidUnityInteract.FlurryType.main_quest_giveup,GameDataSave.MissionMainID);

@@ -96,7 +96,7 @@ public class UI_DiedRecover : MonoInstance<UI_DiedRecover>, UIBase {
 
     // 展示窗口
     public void Show(object param) {
-        Evledex4Unity.Instance.ShowFullScreenAd("25");
+        Adunion4Unity.Instance.ShowFullScreenAd("25");
         whichCallMe = (UIWindows)param;
 
         // 暂停

@@ -234,14 +234,14 @@ public class UI_MainMenu:MonoInstance<UI_MainMenu>,UIBase
 		
 		if(button == this.buttonSetting.gameObject)
 		{
-			Evledex4Unity.Instance.HiddenVideoIcon();
+			Adunion4Unity.Instance.HiddenVideoIcon();
 			AudioController.GetInstance().PlaySound(AudioName.ui_button_normal,1);
 			UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_Setting_Show,UIWindows.MainMenu);
 			
 		}
 		else if(button == this.buttonDailyBonus.gameObject)
 		{
-			Evledex4Unity.Instance.HiddenVideoIcon();
+			Adunion4Unity.Instance.HiddenVideoIcon();
 			AudioController.GetInstance().PlaySound(AudioName.ui_button_normal,1);
 			if (MathfVec.ServeTimeReady())
 			{
@@ -255,7 +255,7 @@ public class UI_MainMenu:MonoInstance<UI_MainMenu>,UIBase
 		}
 		else
 		{
-			Evledex4Unity.Instance.HiddenVideoIcon();
+			Adunion4Unity.Instance.HiddenVideoIcon();
 			if(button == this.buttonSpecialOffer.gameObject)
 			{
 				AudioController.GetInstance().PlaySound(AudioName.ui_button_normal,1);
@@ -264,25 +264,25 @@ public class UI_MainMenu:MonoInstance<UI_MainMenu>,UIBase
 			}
 			else if(button == this.buttonStart.gameObject)
 			{
-				Evledex4Unity.IsMainMenu = false;
-				Evledex4Unity.Instance.HiddenVideoIcon();
+				Adunion4Unity.IsMainMenu = false;
+				Adunion4Unity.Instance.HiddenVideoIcon();
 				this.ButtonStartClicked();
 			}
 			else if(button == this.buttonMoreGame.gameObject)
 			{
 				Debug.Log("demobreak");
-				Evledex4Unity.Instance.showMainMenuIcon();
+				Adunion4Unity.Instance.showMainMenuIcon();
 			}
 			else if(button == this.buttonAchievement.gameObject)
 			{
-				Evledex4Unity.Instance.HiddenVideoIcon();
+				Adunion4Unity.Instance.HiddenVideoIcon();
 				AudioController.GetInstance().PlaySound(AudioName.ui_button_normal,1);
 				UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_Achievement_Show,UIWindows.MainMenu);
 			}
 			else if(button == this.buttonStore.gameObject)
 			{
-				Evledex4Unity.IsMainMenu = false;
-				Evledex4Unity.Instance.HiddenVideoIcon();
+				Adunion4Unity.IsMainMenu = false;
+				Adunion4Unity.Instance.HiddenVideoIcon();
 				if(GameSystemSetting.IsVeryBadPhone())
 				{
 					UI_Manage.GetInstance().uiCommon.uiWordHints.PlayDisappearAni(MyString.NotSupport);
@@ -434,13 +434,13 @@ public class UI_MainMenu:MonoInstance<UI_MainMenu>,UIBase
 	public void OnEnable()
 	{
 		Debug.Log("+++ mainmenu.OnEnable()");
-		Evledex4Unity.Instance.sendMenuCallBack();
-		Evledex4Unity.IsMainMenu = true;
-		Evledex4Unity.IsSpecialActive = false;
-		Evledex4Unity.IsDailyActive = false;
-		Evledex4Unity.Instance.showMainMenuIcon();
-		Evledex4Unity.Instance.LogGoChildName(this.gameObject);
-		Evledex4Unity.Instance.ShowFullScreenAd("14");
+		Adunion4Unity.Instance.sendMenuCallBack();
+		Adunion4Unity.IsMainMenu = true;
+		Adunion4Unity.IsSpecialActive = false;
+		Adunion4Unity.IsDailyActive = false;
+		Adunion4Unity.Instance.showMainMenuIcon();
+		Adunion4Unity.Instance.LogGoChildName(this.gameObject);
+		Adunion4Unity.Instance.ShowFullScreenAd("14");
 	}
 	
 }

@@ -77,7 +77,7 @@ public class UI_Store : UI_Window<UI_Store>
 	{
 		AudioController.GetInstance().PlaySound(AudioName.ui_button_normal);
 		AdPayCallback.Instance.SetCallback(PayCallback);
-		Evledex4Unity.Instance.Pay(pack.payID, pack.name);
+		Adunion4Unity.Instance.Pay(pack.payID, pack.name);
 	}
 
 	// A paid answer carries the pay string: the pack's name.

@@ -19,7 +19,7 @@ public class UI_Exit : UI_Window<UI_Exit>
 		{
 			AudioController.GetInstance().PlaySound(AudioName.ui_button_normal);
 			UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_Exit_Hide, null);
-			Evledex4Unity.Instance.ExitGame();
+			Adunion4Unity.Instance.ExitGame();
 		}
 		base.ButtonOnClicked(button);
 	}

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// The limited-time offer, sold through Evledex4Unity.Pay(payID).
+// The limited-time offer, sold through Adunion4Unity.Pay(payID).
 public class LimitedOfferData
 {
 	public int payID;

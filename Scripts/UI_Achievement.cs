@@ -29,7 +29,7 @@ public class UI_Achievement : MonoInstance<UI_Achievement>, UIBase
 
     public void Show(object param)
     {
-        Evledex4Unity.Instance.ShowFullScreenAd("23");
+        Adunion4Unity.Instance.ShowFullScreenAd("23");
           
         InitScale();
         GameCtrl.SetTimeScale(0);
@@ -147,7 +147,7 @@ public class UI_Achievement : MonoInstance<UI_Achievement>, UIBase
     {
         if (button == buttonBack.gameObject)
         {
-            Evledex4Unity.Instance.showMainMenuIcon();
+            Adunion4Unity.Instance.showMainMenuIcon();
            
             AudioController.GetInstance().PlaySound(AudioName.ui_button_close, 1);
             UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_Achievement_Hide, null);

@@ -131,12 +131,12 @@ public class UI_MissionRelate : MonoInstance<UI_MissionRelate>, UIBase {
 
 	public void RetryMission() {
 		uiMFailed.RetryMission();
-        Evledex4Unity.Instance.ShowFullScreenAd("19");
+        Adunion4Unity.Instance.ShowFullScreenAd("19");
 	}
 	
 	public void GiveUpMission() {
 		uiMFailed.GiveUpMission();
-        Evledex4Unity.Instance.ShowFullScreenAd("18");
+        Adunion4Unity.Instance.ShowFullScreenAd("18");
 	}
 	
 	public void OnEnable() {

@@ -43,7 +43,7 @@ public static class AndroidUnityInteract
             Debug.Log("+++ ResetServeTime: no network");
             return;
         }
-        SetServeTime(Evledex4Unity.Instance.getFakeServerTime());
+        SetServeTime(Adunion4Unity.Instance.getFakeServerTime());
     }
 
     public static void SetServeTime(long seconds)
@@ -61,7 +61,7 @@ public static class AndroidUnityInteract
 
     public static float GetCurrentRunTime()
     {
-        return Evledex4Unity.Instance.getRunTime();
+        return Adunion4Unity.Instance.getRunTime();
     }
     #endregion
 
@@ -121,7 +121,7 @@ public static class AndroidUnityInteract
 
     public static void ShowUnityAds(BillingManager.PlayUnityAdsSuccess onSuccess)
     {
-        Evledex4Unity ad = Evledex4Unity.Instance;
+        Adunion4Unity ad = Adunion4Unity.Instance;
         AdVedioCallBack.Instance.SetCallback(onSuccess);
         ad.ShowVideoAd(ad.curADPosition);
     }

@@ -134,7 +134,7 @@ public class UI_DartGameOver : MonoBehaviour
 		}
 		else if (button == buttonRetry.gameObject)
 		{
-		    Evledex4Unity.Instance.ShowFullScreenAd("12");
+		    Adunion4Unity.Instance.ShowFullScreenAd("12");
 			AudioController.GetInstance().PlaySound(AudioName.ui_button_normal);
 			
 			Hide(false);

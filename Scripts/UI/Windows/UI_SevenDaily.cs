@@ -24,7 +24,7 @@ public class UI_SevenDaily : UI_Window<UI_SevenDaily>
 
 	public override void Show(object param)
 	{
-		Evledex4Unity.IsDailyActive = true;
+		Adunion4Unity.IsDailyActive = true;
 		base.Show(param);
 		int day = Day();
 		labelReward.text = "Day " + (day + 1) + ": " + rewardGold[day] + " Gold  " + rewardGem[day] + " Gem";
@@ -33,8 +33,8 @@ public class UI_SevenDaily : UI_Window<UI_SevenDaily>
 	public override void Hide(object param)
 	{
 		base.Hide(param);
-		Evledex4Unity.IsDailyActive = false;
-		Evledex4Unity.Instance.showMainMenuIcon();
+		Adunion4Unity.IsDailyActive = false;
+		Adunion4Unity.Instance.showMainMenuIcon();
 		UI_Manage.GetInstance().uiMainMenuCreator.UpdateSevenBonusPoint();
 	}
 
