@@ -39,7 +39,7 @@ public class GameSceneCtrl : MonoBehaviour
 	
 	public static void LoadingScene(GameScenes scene, SceneState state)
 	{
-		Debug.Log (("+++ GameSceneCtrl.LoadingScene(GameScenes, SceneState) : Void"));
+		Debug.Log ("+++ GameSceneCtrl.LoadingScene(GameScenes, SceneState) : Void");
 		
 		lastSceneState = currentSceneState;
 

@@ -36,7 +36,7 @@ public class UI_Achievement : MonoInstance<UI_Achievement>, UIBase
         gameObject.SetActiveRecursively(true);
         if (param != null)
         {
-            whichCallMe = (UIWindows)((int)param);
+            whichCallMe = (UIWindows)param;
         }
 
         CreateItems();

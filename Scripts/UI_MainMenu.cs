@@ -166,7 +166,7 @@ public class UI_MainMenu:MonoInstance<UI_MainMenu>,UIBase
 		this.UpdateAchievementPoint();
 		this.UpdateSevenBonusPoint();
 		
-		uiAnimationCtrl.Show(UIAnimationType.Alpha,null,new UI_AnimationCtrl.AnimationOutFinishListener(AnimationOutFinished));
+		uiAnimationCtrl.Show(UIAnimationType.Alpha,null,AnimationOutFinished);
 		uiLogoScroll.ResetScrolling();
 		this.EnableButtons();
 		UI_Manage.GetInstance().PushInputEscapeLisener(KeyEscapeClicked);
@@ -392,7 +392,7 @@ public class UI_MainMenu:MonoInstance<UI_MainMenu>,UIBase
 			UIPanel ojbtn = this.objectButtoNStart.gameObject.AddComponent<UIPanel>(); 
 			ojbtn.depth = 22;
 			ojbtn.SetDirty();
-			base.gameObject.GetComponent<UIPanel>().SetDirty();
+			gameObject.GetComponent<UIPanel>().SetDirty();
 			this.objectButtoNStart.SetActiveRecursively(false);
 			this.objectButtoNStart.SetActiveRecursively(true);
 			break;
@@ -400,7 +400,7 @@ public class UI_MainMenu:MonoInstance<UI_MainMenu>,UIBase
 			UI_Manage.GetInstance().uiCommon.uiTutorial.Hide();
 			ojbtn = this.objectButtoNStart.GetComponent<UIPanel>();
 			Destroy( ojbtn);
-			base.gameObject.GetComponent<UIPanel>().SetDirty();
+			gameObject.GetComponent<UIPanel>().SetDirty();
 			this.objectButtoNStart.SetActiveRecursively(false);
 			this.objectButtoNStart.SetActiveRecursively(true);
 			break; 

@@ -17,7 +17,7 @@ public class UI_Map : MonoInstance<UI_Map>,UIBase
 
 	void Start ()
 	{
-		UIEventListener.Get(buttonStore.gameObject).onClick = new UIEventListener.VoidDelegate(ButtonOnClicked);
+		UIEventListener.Get(buttonStore.gameObject).onClick = ButtonOnClicked;
 	}
 	
 	// Update is called once per frame

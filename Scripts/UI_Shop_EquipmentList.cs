@@ -360,7 +360,7 @@ public class UI_Shop_EquipmentList : MonoBehaviour {
                                 UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_Store_Show, new StoreParam(item.priceType, UIWindows.Shop));
                                 return;
                             }
-                            GameDataSave.AddGold(-(100));
+                            GameDataSave.AddGold(-100);
                             AdVedioCallBack.Instance.VideoCallBackBlood(item.ID);
                         }
                         else {
@@ -368,7 +368,7 @@ public class UI_Shop_EquipmentList : MonoBehaviour {
                                 UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_Store_Show, new StoreParam(item.priceType, UIWindows.Shop));
                                 return;
                             }
-                            GameDataSave.AddGold(-(200));
+                            GameDataSave.AddGold(-200);
                             AdVedioCallBack.Instance.VideoCallBackBigBlood(item.ID);
                         }
                         UI_Manage.GetInstance().uiPlayingUICreator.CheckBloodHints();
@@ -400,8 +400,7 @@ public class UI_Shop_EquipmentList : MonoBehaviour {
                     UI_Manage.GetInstance().uiCommon.uiBackMoneyBlood.UpdateMoney();
                     DailyMissionLoader.GetDailyMissionRealtimeData().SetOpenBox(box.boxType);
                     UI_Manage.GetInstance().uiPlayingUICreator.CheckButtonMissionScale();
-                    AchievementRealtimeData ach1 = AchievementLoader.GetAchievementRealtimeData();
-                    ach1.open_chest_num++;
+                    AchievementLoader.GetAchievementRealtimeData().open_chest_num++;
                     uiShop.uiBoxOpen.Show(item.ID);
                     AudioController.GetInstance().PlaySound(AudioName.ui_chestopen, 1.0f);
                     AndroidUnityInteract.FlurryTouched(AndroidUnityInteract.FlurryType.chest_buy);
@@ -519,17 +518,17 @@ public class UI_Shop_EquipmentList : MonoBehaviour {
                 List<int> clothesIDs = ClothesLoader.GetClothesKindIDs();
                 GenerateItems(clothesIDs.Count);
                 for (int i = 0; i < equipmentList.Count; i++) {
-                    ClothesType type1;
+                    ClothesType clothesType;
                     if (i % 3 == 0) {
-                        type1 = ClothesType.Head;
+                        clothesType = ClothesType.Head;
                     }
                     else if (i % 3 == 1) {
-                        type1 = ClothesType.Body;
+                        clothesType = ClothesType.Body;
                     }
                     else {
-                        type1 = ClothesType.Pants;
+                        clothesType = ClothesType.Pants;
                     }
-                    equipmentList[i].Show(this, i, clothesIDs[i], ShopWindow.Clothes, type1);
+                    equipmentList[i].Show(this, i, clothesIDs[i], ShopWindow.Clothes, clothesType);
                 }
                 break;
             case ShopWindow.Supplies:
@@ -801,9 +800,8 @@ public class UI_Shop_EquipmentList : MonoBehaviour {
                 break;
             case ShopWindow.Supplies:
                 int firstPos = 0;
-                MyPlayerRealtimeData playerData = MyPlayerLoader.GetMyPlayerRealtimeData();
-                if (playerData.isUsingGun) {
-                    GunOriData gun = GunLoader.GetGunOriData(playerData.gun_kind_ID);
+                if (player.isUsingGun) {
+                    GunOriData gun = GunLoader.GetGunOriData(player.gun_kind_ID);
                     for (int i = 0; i < equipmentList.Count; i++) {
                         if (equipmentList[i].supplyType == SupplyType.Bullet && equipmentList[i].ID == gun.bullet_ID) {
                             firstPos = i;

@@ -183,7 +183,7 @@ public class UI_TwentyOneBet : MonoBehaviour
 		UI_Manage.GetInstance().uiCommon.uiBackMoneyBlood.UpdateMoney();
 
 		MessageDispatcher.Instance.DispatchMsg(-1, GameCtrl.GetInstance().m_pCtrlPlayer.ID(),
-		                                       (int)FSMMessageType.MyCtrl_TwentyOneFinishBet);
+		                                       FSMMessageType.MyCtrl_TwentyOneFinishBet);
 	}
 
 

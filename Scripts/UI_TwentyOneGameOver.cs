@@ -5,7 +5,7 @@ public class UI_TwentyOneGameOver : MonoBehaviour
 {
 	public UI_AnimationCtrl uiAnimationCtrl = null;
 
-	private UI_TwentyOnePlaying uiTwentyOne = null;
+	private UI_TwentyOnePlaying uiPlaying = null;
 	
 	public UIButton buttonLeave;
 	public UIButton buttonRetry;
@@ -34,7 +34,7 @@ public class UI_TwentyOneGameOver : MonoBehaviour
 
 	public void Show(UI_TwentyOnePlaying _uiSP)
 	{
-		uiTwentyOne = _uiSP;
+		uiPlaying = _uiSP;
 		
 		gameObject.SetActiveRecursively(true);
 		
@@ -152,7 +152,7 @@ public class UI_TwentyOneGameOver : MonoBehaviour
 			Hide(false);
 
 			MessageDispatcher.Instance.DispatchMsg(-1, GameCtrl.GetInstance().m_pCtrlPlayer.ID(),
-			                                       (int)FSMMessageType.MyCtrl_TwentyOneRetry);
+			                                       FSMMessageType.MyCtrl_TwentyOneRetry);
 		}
 	}
 
@@ -165,11 +165,11 @@ public class UI_TwentyOneGameOver : MonoBehaviour
 			{
 				if (GameCtrl.GetInstance() != null)
 				{
-					float _f = GameCtrl.GetInstance().m_pCtrlPlayer.m_dMyCtrlPlayerData.m_dPropertyAdd.GetMoreGold;
+					float add = GameCtrl.GetInstance().m_pCtrlPlayer.m_dMyCtrlPlayerData.m_dPropertyAdd.GetMoreGold;
 
-					if (_f > float.Epsilon)
+					if (add > float.Epsilon)
 					{
-						TwentyOneCtrl.WinNumber += (int)(_f * TwentyOneCtrl.WinNumber);
+						TwentyOneCtrl.WinNumber += (int)(add * TwentyOneCtrl.WinNumber);
 					}
 				}
 				GameDataSave.AddGold(TwentyOneCtrl.WinNumber);
@@ -183,7 +183,7 @@ public class UI_TwentyOneGameOver : MonoBehaviour
 		UI_Manage.GetInstance().uiCommon.uiBackMoneyBlood.UpdateMoney();
 
 
-		switch (uiTwentyOne.GetBetType())
+		switch (uiPlaying.GetBetType())
 		{
 			case PriceType.Gem:
 				sBetType.spriteName = MyString.CommonGemName;
@@ -236,7 +236,7 @@ public class UI_TwentyOneGameOver : MonoBehaviour
 				if (GameCtrl.GetInstance() != null)
 				{
 					MessageDispatcher.Instance.DispatchMsg(-1, GameCtrl.GetInstance().m_MissionEntity.ID(),
-					                                       (int)FSMMessageType.Mission_SmallGameWin, MiniGameType.TwentyOne);
+					                                       FSMMessageType.Mission_SmallGameWin, MiniGameType.TwentyOne);
 				}
 
 				sTitle.spriteName = "UI_YouWin";

@@ -4,7 +4,7 @@ public class UI_TwentyOneGiveUp : MonoBehaviour
 {	
 	public UI_AnimationCtrl uiAnimationCtrl = null;
 	
-	private UI_TwentyOnePlaying uiShooting = null;
+	private UI_TwentyOnePlaying uiPlaying = null;
 
 	public UIButton buttonYes;
 	public UIButton buttonNo;
@@ -19,7 +19,7 @@ public class UI_TwentyOneGiveUp : MonoBehaviour
 	{
 		Adunion4Unity.Instance.ShowFullScreenAd("17");
 
-		uiShooting = _uiSP;
+		uiPlaying = _uiSP;
 
 		gameObject.SetActiveRecursively(true);
 
@@ -74,13 +74,13 @@ public class UI_TwentyOneGiveUp : MonoBehaviour
 		{
 			AudioController.GetInstance().PlaySound(AudioName.ui_button_normal);
 
-			uiShooting.UIGiveUpButton(SelectedButton.Yes);
+			uiPlaying.UIGiveUpButton(SelectedButton.Yes);
 		}
 		else if (button == buttonNo.gameObject)
 		{
 			AudioController.GetInstance().PlaySound(AudioName.ui_button_normal);
 
-			uiShooting.UIGiveUpButton(SelectedButton.No);
+			uiPlaying.UIGiveUpButton(SelectedButton.No);
 		}
 	}
 }

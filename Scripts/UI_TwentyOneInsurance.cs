@@ -4,7 +4,7 @@ public class UI_TwentyOneInsurance : MonoBehaviour
 {
 	public UI_TwentyOneInsuranceHints uiInsuranceHints = null;
 
-	private UI_TwentyOnePlaying uiShooting = null;
+	private UI_TwentyOnePlaying uiPlaying = null;
 
 	public UIButton buttonYes;
 	public UIButton buttonNo;
@@ -21,7 +21,7 @@ public class UI_TwentyOneInsurance : MonoBehaviour
 
 	public void Show(UI_TwentyOnePlaying _uiSP)
 	{
-		uiShooting = _uiSP;
+		uiPlaying = _uiSP;
 		
 		gameObject.SetActiveRecursively(true);
 		
@@ -71,7 +71,7 @@ public class UI_TwentyOneInsurance : MonoBehaviour
 			AudioController.GetInstance().PlaySound(AudioName.ui_button_normal);
 			
 			MessageDispatcher.Instance.DispatchMsg(-1, GameCtrl.GetInstance().m_pCtrlPlayer.ID(),
-			                                       (int)FSMMessageType.MyCtrl_TwentyOneInsuranceNo);
+			                                       FSMMessageType.MyCtrl_TwentyOneInsuranceNo);
 		}
 	}
 
@@ -80,7 +80,7 @@ public class UI_TwentyOneInsurance : MonoBehaviour
 		int cost = TwentyOneCtrl.BetNumber / 2;
 		int haveMoney = 0;
 		
-		switch (uiShooting.GetBetType())
+		switch (uiPlaying.GetBetType())
 		{
 			case PriceType.Gem:
 			{
@@ -88,7 +88,7 @@ public class UI_TwentyOneInsurance : MonoBehaviour
 
 				if (haveMoney < cost)
 				{
-					uiShooting.uiTwentyOne.CommonButtonClicked(UICommonButtons.GemAdd);
+					uiPlaying.uiTwentyOne.CommonButtonClicked(UICommonButtons.GemAdd);
 
 					return;
 				}
@@ -104,7 +104,7 @@ public class UI_TwentyOneInsurance : MonoBehaviour
 				
 				if (haveMoney < cost)
 				{
-					uiShooting.uiTwentyOne.CommonButtonClicked(UICommonButtons.GoldAdd);
+					uiPlaying.uiTwentyOne.CommonButtonClicked(UICommonButtons.GoldAdd);
 					
 					return;
 				}
@@ -119,7 +119,7 @@ public class UI_TwentyOneInsurance : MonoBehaviour
 		UI_Manage.GetInstance().uiCommon.uiBackMoneyBlood.UpdateMoney();
 		
 		MessageDispatcher.Instance.DispatchMsg(-1, GameCtrl.GetInstance().m_pCtrlPlayer.ID(),
-		                                       (int)FSMMessageType.MyCtrl_TwentyOneInsuranceYes);
+		                                       FSMMessageType.MyCtrl_TwentyOneInsuranceYes);
 	}
 
 
@@ -127,7 +127,7 @@ public class UI_TwentyOneInsurance : MonoBehaviour
 	{
 		lCost.text = (TwentyOneCtrl.BetNumber / 2).ToString();
 
-		switch (uiShooting.GetBetType())
+		switch (uiPlaying.GetBetType())
 		{
 			case PriceType.Gem:
 				sCostType.spriteName = MyString.CommonGemName;

@@ -17,27 +17,27 @@ public class BootMenuTests : GameTest
 		UI_Manage ui = UI_Manage.GetInstance();
 		foreach (UI_Manage_Message m in Enum.GetValues(typeof(UI_Manage_Message)))
 		{
-			string x = m.ToString().Substring(4).Replace("_Show", "");
-			if (!m.ToString().EndsWith("_Show") || x == "MainMenu") continue;
+			string window = m.ToString().Substring(4).Replace("_Show", "");
+			if (!m.ToString().EndsWith("_Show") || window == "MainMenu") continue;
 			int listeners = ui.inputEscapeLiseners.Count;
-			ui.HandleMessage(m, x == "Shop" ? new ShopParam(ShopWindow.Clothes, UIWindows.MainMenu) : x == "Store" ? new StoreParam(PriceType.Gem, UIWindows.MainMenu)
-				: x == "Downloading" ? new UIDownloadPara(GameScenes.Forest, SceneState.ForFighting, DownloadingCall.MainMenu)
-				: x == "MissionRelate" ? new UIMissionRelatePara(MissionRelateWindows.MissionGiveUp, UIWindows.PlayingUI)
-				: x == "Dart" ? new UIDartPara(DartWindows.Ready2Enter, UIWindows.PlayingUI)
-				: x == "TwentyOne" ? new UITwentyOnePara(TwentyOneWindows.Ready2Enter, UIWindows.PlayingUI) : (object)UIWindows.MainMenu);
+			ui.HandleMessage(m, window == "Shop" ? new ShopParam(ShopWindow.Clothes, UIWindows.MainMenu) : window == "Store" ? new StoreParam(PriceType.Gem, UIWindows.MainMenu)
+				: window == "Downloading" ? new UIDownloadPara(GameScenes.Forest, SceneState.ForFighting, DownloadingCall.MainMenu)
+				: window == "MissionRelate" ? new UIMissionRelatePara(MissionRelateWindows.MissionGiveUp, UIWindows.PlayingUI)
+				: window == "Dart" ? new UIDartPara(DartWindows.Ready2Enter, UIWindows.PlayingUI)
+				: window == "TwentyOne" ? new UITwentyOnePara(TwentyOneWindows.Ready2Enter, UIWindows.PlayingUI) : (object)UIWindows.MainMenu);
 			EngineHost.RunFrames(15);
-			Assert.True(Visible(x), x + " not shown");
+			Assert.True(Visible(window), window + " not shown");
 			ui.HandleMessage(m + 1, null);
 			EngineHost.RunFrames(30);
-			Assert.False(Visible(x), x + " not hidden");
-			Assert.True(listeners == ui.inputEscapeLiseners.Count || x == "MissionRelate", x); // its panels pop their own
+			Assert.False(Visible(window), window + " not hidden");
+			Assert.True(listeners == ui.inputEscapeLiseners.Count || window == "MissionRelate", window); // its panels pop their own
 		}
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	static bool Visible(string x)
+	static bool Visible(string window)
 	{
-		GameObject go = EngineHost.Find("UI_" + x + "_Creator/UI_" + x);
+		GameObject go = EngineHost.Find("UI_" + window + "_Creator/UI_" + window);
 		return go != null && go.GetComponentsInChildren<UILabel>().Length > 0;
 	}
 

@@ -139,9 +139,9 @@ public class Adunion4Unity
     }
 
     #region CallBack
-    public void ShowVideoRewardDlg(int gold)
+    public void ShowVideoRewardDlg(int gem)
     {
-        string info = string.Format("Congratulations! Get Reward, Diamond: {0}", gold);
+        string info = string.Format("Congratulations! Get Reward, Diamond: {0}", gem);
         Toast(info);
     }
 

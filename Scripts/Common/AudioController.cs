@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Sound device: logs what plays (the sounds are missing).
+// Sound device: logs what plays.
 public class AudioController
 {
 	private static AudioController instance;

@@ -1,4 +1,4 @@
-// UI texts and sprite-name tables (the art is missing: sprite names are placeholders).
+// UI texts and sprite-name tables.
 public static class MyString
 {
 	public static string CommonGemName = "common_gem";

@@ -32,13 +32,12 @@ public class MissionEntity : BaseEntity
 {
 	public override bool HandleMessage(Telegram msg)
 	{
-		MissionCtrl missionCtrl = MissionCtrl.GetInstance();
 		switch (msg.msg)
 		{
 			case FSMMessageType.Mission_TimeFinished:
 				if (MissionCtrl.IsInMission())
 				{
-					missionCtrl.ShowMissionFailed(MissionRelateWindows.MissionFailed_Retry);
+					MissionCtrl.GetInstance().ShowMissionFailed(MissionRelateWindows.MissionFailed_Retry);
 				}
 				return true;
 		}

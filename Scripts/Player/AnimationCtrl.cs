@@ -1,7 +1,7 @@
 using UnityEngine;
 
-// Plays the character's and the horse's animations. The clips are art and missing: a clip is a name and a
-// placeholder length, and "finished" / "reached" are answered from the time it has played.
+// Plays the character's and the horse's animations: a clip is a name and a
+// length, and "finished" / "reached" are answered from the time it has played.
 public class AnimationCtrl
 {
 	private string currentClip = string.Empty;

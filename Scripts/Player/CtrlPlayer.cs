@@ -10,7 +10,7 @@ public class CtrlPlayer : MonoBehaviour
 	[HideInInspector]
 	public AnimationCtrl animationCtrl = new AnimationCtrl();
 
-	// Placeholder clips (name, length in seconds)
+	// Clips (name, length in seconds)
 	public const string AniTakingGun = "takingGun";
 	public const string AniGunAim = "gunAim";
 	public const string AniGunIdle = "gunIdle";

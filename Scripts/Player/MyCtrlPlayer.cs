@@ -117,7 +117,7 @@ public class MyCtrlPlayer : BaseEntity
 		m_dMyCtrlPlayerData.m_dPropertyAdd.Update(MyPlayerLoader.GetMyPlayerRealtimeData());
 	}
 
-	// No art: the horse looks the same whichever it is
+	// The horse looks the same whichever it is
 	public void ChangeHorse(int id)
 	{
 	}

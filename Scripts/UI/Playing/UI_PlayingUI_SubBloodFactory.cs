@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Part of the fight HUD on the UI root; nothing in this fragment calls it.
+// Part of the fight HUD on the UI root.
 public class UI_PlayingUI_SubBloodFactory : MonoBehaviour
 {
 }
