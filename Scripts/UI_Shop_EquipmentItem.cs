@@ -133,8 +133,8 @@ public class UI_Shop_EquipmentItem : MonoBehaviour {
             case ShopWindow.Weapon:
                 switch (weaponType)
                 {
-                    case WeaponType.Pistol:
-                    case WeaponType.LongGun:
+                    case WeaponType.Gun_Short:
+                    case WeaponType.Gun_Long:
                         UpdateGun();
                         break;
 

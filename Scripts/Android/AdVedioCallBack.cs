@@ -148,7 +148,7 @@ public class AdVedioCallBack : MonoBehaviour
 
         UI_Manage.GetInstance().uiPlayingUICreator.CheckBloodHints();
 
-        MonoInstance<UI_Shop>.instance.uiSupply.UpdateState(SupplyType.升命力, 0);
+        MonoInstance<UI_Shop>.instance.uiSupply.UpdateState(SupplyType.Blood, 0);
     }
 
     //增加血量
@@ -157,7 +157,7 @@ public class AdVedioCallBack : MonoBehaviour
         GameDataSave.MaxBloodCurNum++;
         UI_Manage.GetInstance().uiPlayingUICreator.CheckBloodHints();
 
-        MonoInstance<UI_Shop>.instance.uiSupply.UpdateState(SupplyType.升命力, 1);
+        MonoInstance<UI_Shop>.instance.uiSupply.UpdateState(SupplyType.Blood, 1);
     }
 
     //增加血量

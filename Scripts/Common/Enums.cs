@@ -51,8 +51,8 @@ public enum ShopWindow { Null, Weapon, Clothes, Supplies, Horse, Box }
 public enum ShopButtonState { Buy, Owned, Equiped, Open }
 public enum ShopModelType { Null, Weapon, Player, Supply, Horse, Box }
 public enum ClothesType { Head, Body, Pants }
-public enum SupplyType { Bullet, Blood, 升命力 = Blood }
-public enum WeaponType { Gun_Short, Gun_Long, Knife, Pistol = Gun_Short, LongGun = Gun_Long }
+public enum SupplyType { Bullet, Blood }
+public enum WeaponType { Gun_Short, Gun_Long, Knife }
 public enum GunType { RightGun, DoubleGun, LongGunShotgun, LongGunRilfe, LeftRightBothHands_LongGun }
 public enum BulletType { Pistol_Pal, Shotgun_Bul, Rifle_Man }
 public enum BoxType { Wooden, Bronze, Silver, Gold }
